@@ -278,19 +278,20 @@ public class CoinsHandler : MonoBehaviour
     
     
     /// <summary>
-    /// ShowVal's argument is not read; what is drawn depends on Show and Mode only.
+    /// ModeS is the panel: 0 Always, 1 the main panel, 2 the alternate one. The first slot shows
+    /// coin type 0, or type 1 on the alternate panel.
     /// </summary>
     public virtual void ShowVal(int ModeS)
     {
     if (Show == ShowR.One || Show == ShowR.Two || Show == ShowR.Four)
     {
-        if (Mode == ModeC.Always)
+        if (ModeS != 2)
         {
         GUI.DrawTexture(RamkaR[0], Ramka);
         GUI.DrawTexture(ResPicR[0], ResourcesIcons[0]);
         GUI.Label(RamkaR[0],  string.Empty + ZeroCutter(CoinsTotal[0]), LocalGUI);
         }
-        if (Mode == ModeC.MenStateAlt)
+        if (ModeS == 2)
         {
         GUI.DrawTexture(RamkaR[0], Ramka);
         GUI.DrawTexture(ResPicR[0], ResourcesIcons[1]);

@@ -5,7 +5,7 @@ public bool Car;
 /// <summary>
 /// Car selects which health pool loses Dam; negative Dam heals.
 /// </summary>
-public void TakeDamage (int Dam) {
+public void TakeDamage (float Dam) {
 if (!Car)
    UMHar.PlayerHP -= Dam;
 else

@@ -88,17 +88,6 @@ GuardingPlace,
 }
 
 [System.Serializable]
-public enum Targ
-{
-Google,
-Samsung,
-WinPhone,
-Amazon,
-Opera,
-Y8,
-}
-
-[System.Serializable]
 public enum UpgradeSys
 {
 	Normal,

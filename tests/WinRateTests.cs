@@ -1,0 +1,23 @@
+using UnityEngine;
+using Xunit;
+
+public class WinRateTests
+{
+    [Fact]
+    public void TwoWinsAndOneLossGive66PercentAndAreReadBackAtAwake()
+    {
+        Scene.Fresh();
+        Host.Build("men", () => Scene.Add<Utility>("Utility"));
+        Assert.Equal("0%", Utility.Winrate());
+        Utility.PlayerWin();
+        Utility.PlayerWin();
+        Utility.PlayerFail();
+        Assert.Equal("66%", Utility.Winrate());
+
+        Utility.Win = 0;
+        Utility.Fail = 0;
+        Host.Build("men", () => Scene.Add<Utility>("Utility"));
+        Assert.Equal(2, Utility.Win);
+        Assert.Equal(1, Utility.Fail);
+    }
+}
