@@ -98,6 +98,14 @@ namespace UnityEngine
         /// <summary>A template object outside the scene, as a prefab asset is.</summary>
         public static GameObject Prefab(string name) { return new GameObject(name, true); }
 
+        /// <summary>A child object, part of a prefab when its parent is one.</summary>
+        public static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name, parent.prefab);
+            go.transform.parent = parent.transform;
+            return go;
+        }
+
         public static void Step(int frames = 1)
         {
             for (int f = 0; f < frames; f++) Frame();
@@ -310,11 +318,11 @@ namespace UnityEngine
             for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(c) != null) continue;
                     Type ft = f.FieldType;
                     if (ft == typeof(string)) f.SetValue(c, "");
                     else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-                    else if (ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null)
+                    else if (ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
                         f.SetValue(c, Activator.CreateInstance(ft));
                 }
         }

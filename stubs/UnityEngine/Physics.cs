@@ -14,10 +14,11 @@ namespace UnityEngine
         internal Vector3 Min { get { return transform.position - size * 0.5f; } }
         internal Vector3 Max { get { return transform.position + size * 0.5f; } }
 
+        /// <summary>Inside or on the surface.</summary>
         internal bool Contains(Vector3 p)
         {
             Vector3 a = Min, b = Max;
-            return p.x > a.x && p.x < b.x && p.y > a.y && p.y < b.y && p.z > a.z && p.z < b.z;
+            return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
         }
     }
 
@@ -88,7 +89,7 @@ namespace UnityEngine
             return Raycast(origin, direction, out hitInfo, maxDistance, ~0);
         }
 
-        /// <summary>The nearest box hit within the distance, on a layer in the mask; boxes holding the origin are passed over.</summary>
+        /// <summary>The nearest box hit within the distance, on a layer in the mask; boxes holding the origin (as the caster's own) are passed over.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
