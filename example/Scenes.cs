@@ -72,6 +72,7 @@ public static class Scenes
         foreach (string part in new string[] { "RamR", "PlatM", "Cristall", "BaseR", "Cannon_place" }) Go(part, Vector3.zero);
         Main_Interface menu = Go("Main_Interface", Vector3.zero, typeof(Main_Interface)).GetComponent<Main_Interface>();
         menu.ItsADemo = true;
+        menu.Instacl = new bool[] { true, true, true, true, true };
         menu.Platform = Targ.Google;
         menu.Magaz = Go("Magaz", new Vector3(0, 0, 3));
         menu.EnfC = Prefab("CEnf_magaz");
@@ -88,7 +89,7 @@ public static class Scenes
         {
             ThreeStars stars = Go("Stars_" + level, Vector3.zero, typeof(ThreeStars)).GetComponent<ThreeStars>();
             stars.Star = Tex("star");
-            stars.AppearIfMenState = -2;
+            stars.AppearIfMenState = 3;
             stars.VerticalInsert = 0.1f * ((level - 1) % 8) + 0.05f;
             stars.HorizontalInsert = 0.25f * ((level - 1) / 8) + 0.05f;
             menu.StarsGameObjects[level] = stars.gameObject;

@@ -25,7 +25,8 @@ public class CTConnect : MonoBehaviour
         if (Val.EqippedCann == 3) ((CannonShooting)RotateSctipt.GetComponent(typeof(CannonShooting))).AmmoByTypes[3] = 6 + Val.Ammo;
 
         ((CannonShooting)RotateSctipt.GetComponent(typeof(CannonShooting))).MainAmmo = Val.EqippedCann;
-        ((CannonShooting)RotateSctipt.GetComponent(typeof(CannonShooting))).ReloadTimeDelay = ((CannonShooting)RotateSctipt.GetComponent(typeof(CannonShooting))).ReloadTimeDelay * (1 - Val.Ramrod / 10);
+        // Each Ramrod level shortens the reload by 10%.
+        ((CannonShooting)RotateSctipt.GetComponent(typeof(CannonShooting))).ReloadTimeDelay = ((CannonShooting)RotateSctipt.GetComponent(typeof(CannonShooting))).ReloadTimeDelay * (1 - Val.Ramrod / 10f);
     }
 
     public virtual void Update()

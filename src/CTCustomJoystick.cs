@@ -135,10 +135,9 @@ public class CTCustomJoystick : MonoBehaviour
 					Connector.JoyInputRX=x;
 					Connector.JoyInputRY=y;
 					}
-			}
 			
-			// Any touch that ends re-centres the stick and zeroes its output, even a touch outside
-			// this joystick's rect.
+			// A touch that ends inside this joystick's rect re-centres the stick and zeroes its
+			// output; a touch ending elsewhere, such as on "Bang!", leaves it.
 			if(Input.GetTouch(i).phase==TouchPhase.Ended || Input.GetTouch(i).phase==TouchPhase.Canceled)
 			{
 				StickVector=StickStartVector;
@@ -159,6 +158,7 @@ public class CTCustomJoystick : MonoBehaviour
 				Connector.JoyInputRX=0;
 				Connector.JoyInputRY=0;
 				}
+			}
 			}
 			
 		}

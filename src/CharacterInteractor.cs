@@ -138,25 +138,25 @@ if (ItemType == 5) if (GUI.Button(Buttons, UMLang.TakeT, LocalGUI) || Input.GetK
 {
  ItemType = 0;
  if (LastItemHit.collider != null) Destroy(LastItemHit.collider.gameObject);
-// Names are read from hit after the item from LastItemHit was destroyed.
-if (hit.collider.name == "Clin_item")
+// The names are those of the item that set ItemType; Destroy takes effect at the end of the frame.
+if (LastItemHit.collider.name == "Clin_item")
  {
  UMItems.Item[11] = UMItems.Item[11] + 1;
  // 30 rounds are added alongside the item.
  UMItems.Item[39] = UMItems.Item[39] + 30; //2 auto clips
  BeaconV = 11;
  }
-if (hit.collider.name == "Candle") {UMItems.Item[37] = UMItems.Item[37] + 1; BeaconV = 37;}
-if (hit.collider.name == "Gear_item") {UMItems.Item[38] = UMItems.Item[38] + 1; BeaconV = 38;}
-if (hit.collider.name == "Clip_item") UMItems.Item[39] = UMItems.Item[39] + 8;
+if (LastItemHit.collider.name == "Candle") {UMItems.Item[37] = UMItems.Item[37] + 1; BeaconV = 37;}
+if (LastItemHit.collider.name == "Gear_item") {UMItems.Item[38] = UMItems.Item[38] + 1; BeaconV = 38;}
+if (LastItemHit.collider.name == "Clip_item") UMItems.Item[39] = UMItems.Item[39] + 8;
  
-if (hit.collider.name == "Heal_item")
+if (LastItemHit.collider.name == "Heal_item")
 {
  UMItems.Item[20] = UMItems.Item[20] + 1;
  BeaconV = 20;
 }
 
-if (hit.collider.name == "Bronze_key") UMItems.GiveKey(1);
+if (LastItemHit.collider.name == "Bronze_key") UMItems.GiveKey(1);
 }
 
 // With AlternativeSave set, save points are detected but no save button is shown.

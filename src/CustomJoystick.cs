@@ -131,7 +131,6 @@ public class CustomJoystick : MonoBehaviour
     
     public virtual Rect GetRect()
     {
-    	Rect Empty = new Rect();
-    	return Empty;
+    	return JoystickBaseR;
     }
 }

@@ -85,8 +85,7 @@ public class HPlatform : MonoBehaviour
 		FogPoint[a].GetComponent<AudioSource>().Play();
 		Rigidbody rocketInstance;
 		rocketInstance = Instantiate (rbody,FogPoint[a].transform.position, FogPoint[a].transform.rotation) as Rigidbody;
-		// Every rocket takes its direction from FogPoint[0], whichever point spawned it.
-		rocketInstance.velocity=FogPoint[0].transform.TransformDirection(new Vector3(0,0,80));
+		rocketInstance.velocity=FogPoint[a].transform.TransformDirection(new Vector3(0,0,80));
 		}
 	}
 	}

@@ -668,9 +668,8 @@ public class IGI:UnityEngine.MonoBehaviour
 		if ((GameStat.mainQuest[0] == 30) && (cObjHit == 4))
 			objHit = true;
 		
-		// The in-play checks after the HUD go to the end screen on zero HP, an empty-ammo flag or
-		// a win. Exactly zero HP is required here, while the heading text above also accepts
-		// negative values.
+		// The in-play checks after the HUD go to the end screen on HP at or below zero, an
+		// empty-ammo flag or a win.
 		if ((GameStat.MenState == 10) || (GameStat.MenState == 11))
 		{
 			((UniButton) HeartB.GetComponent (typeof(UniButton))).ShowVal(((PlayerHP) Player.GetComponent (typeof(PlayerHP))).d + string.Empty, ((PlayerHP) Player.GetComponent (typeof(PlayerHP))).d + string.Empty);
@@ -680,7 +679,7 @@ public class IGI:UnityEngine.MonoBehaviour
 				
 			}
 			
-			if (((PlayerHP) Player.GetComponent (typeof(PlayerHP))).d == 0)
+			if (((PlayerHP) Player.GetComponent (typeof(PlayerHP))).d <= 0)
 				GameStat.MenState = 20;
 			
 			if (((CannonShooting) Player.GetComponent (typeof(CannonShooting))).NoAmmoFlag == true)

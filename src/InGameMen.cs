@@ -97,10 +97,10 @@ public class InGameMen : MonoBehaviour
 			}
 			else
 			{
-				// Runs every OnGUI call while dead, writing the best score each time until
-				// TopScore catches up.
+				// Only a better score replaces the saved best.
 				if (UMHar.CurrScore > UMHar.TopScore)
 				{
+					UMHar.TopScore = UMHar.CurrScore;
 					PlayerPrefs.SetFloat("TopScore", (float)UMHar.CurrScore);
 				}
 				

@@ -167,9 +167,10 @@ public class Main_Interface : MonoBehaviour
         {
             escDelay = 10;
             // The quit check runs before the reset, so Escape quits only from the top menu. Any
-            // other state with a positive value, or -1, returns to the top menu.
+            // other state with a positive value, or -1, returns to the top menu. This runs before
+            // OnGUI, so the upgrades are saved here for Escape from a shop page.
             if (GameStat.MenState == 0) Application.Quit();
-            if (GameStat.MenState > 0 || GameStat.MenState == -1) GameStat.MenState = 0;
+            if (GameStat.MenState > 0 || GameStat.MenState == -1) { SaveUpgrades(); GameStat.MenState = 0; }
         }
         if (escDelay != 0) escDelay -= 1;
         // This slowly spins the menu object by 0.05 degrees per frame.
@@ -378,8 +379,7 @@ public class Main_Interface : MonoBehaviour
             // Refresh is sent through SendMessage, so the target just needs a method with that
             // name that accepts a string.
             Interface3D[3].SendMessage("Refresh", GameStat.points + "/" + GameStat.points);
-            // Leaving any shop page saves the upgrades. Escape here does not check escDelay; it
-            // sets escDelay so that Update's quit check skips the same press.
+            // Leaving any shop page saves the upgrades.
             if (GUI.Button(new Rect(Screen.width * 0.01f, Screen.height * 0.01f, Val.BBS, Val.BBS), Back + string.Empty, yadro) || Input.GetKeyDown(KeyCode.Escape))
             {
 

@@ -80,8 +80,8 @@ public class MessBox : MonoBehaviour
 		{
 			UMMessageLine.ShowOptBox(MString);
 			
-			// An empty name from the inspector is not null and still sets the level load.
-			if (LevelToLoad != null)
+			// Only a named level primes the load.
+			if (LevelToLoad != null && LevelToLoad != String.Empty)
 			{
 				UMMessageLine.LevelLoad = true;
 				UMMessageLine.LevelLoadName = LevelToLoad;

@@ -606,8 +606,8 @@ public class Monster : MonoBehaviour
         {
             if (DistToStartPlace > 2)
             {
-                // The return leg uses MonsterSpeed even for zombies, unlike the outward leg.
-                curSpeed = MonsterSpeed;
+                if (Zombie == false) curSpeed = MonsterSpeed;
+                else curSpeed = ZombieSpeed;
                 if (StepSide == false) MonsterObjT.LookAt(new Vector3(MonsterStartPlace.x, MonsterObjP.y, MonsterStartPlace.z));
             }
             else

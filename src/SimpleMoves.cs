@@ -181,9 +181,8 @@ public class SimpleMoves : MonoBehaviour
         if ((ObjectMoveToT != null))
         {
             transform.LookAt(ObjectMoveToT.position);
-            // Translate is in local space by default, so passing transform.forward does not always
-            // mean world forward once rotated.
-            transform.Translate(transform.forward * 6 * Time.deltaTime);
+            // Translate is in own space, where forward is the way LookAt just turned it.
+            transform.Translate(Vector3.forward * 6 * Time.deltaTime);
         }
         if ((ThisIsBallon == dynamic))
         {

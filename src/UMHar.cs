@@ -75,9 +75,8 @@ public class UMHar  : MonoBehaviour
 	public virtual void  Update (){
 
 		
-		// Exact equality with zero: car damage that drops PlayerCarHP below zero without landing
-		// on 0 leaves PlayerHP untouched here.
-		if(PlayerCarHP ==0f){
+		// The player dies with the car, at zero car HP or below.
+		if(PlayerCarHP <=0f){
 			PlayerHP  = 0;
 		}
 		
@@ -221,7 +220,7 @@ public class UMHar  : MonoBehaviour
 	public static void LoadHar (){
 	PlayerMP = PlayerPrefs.GetFloat("PlayerMP");
 	PlayerHP = PlayerPrefs.GetFloat("PlayerHP");
-	// TopScore is saved but not loaded here.
+	TopScore = (int)PlayerPrefs.GetFloat("TopScore");
 	MagicLevel =(int) PlayerPrefs.GetFloat("MagicLevel");
 	PlayerMaxMP = PlayerPrefs.GetFloat("PlayerMaxMP");
 	PlayerMaxHP = PlayerPrefs.GetFloat("PlayerMaxHP");
@@ -245,16 +244,15 @@ public class UMHar  : MonoBehaviour
 
 }
 	/// <summary>
-	/// GetInt reads keys that SaveLevels writes with SetFloat. A key stored as a float is of a
-	/// different type, so these reads return the default 0.
+	/// SaveLevels writes these keys with SetFloat, so they are read back with GetFloat.
 	/// </summary>
 	public static void LoadLevels(){
-	LevelsOpened = PlayerPrefs.GetInt("LevelsOpened");
-	LevelPoints_1 = PlayerPrefs.GetInt("LevelPoints_1");
-	LevelPoints_2 = PlayerPrefs.GetInt("LevelPoints_2");
-	LevelPoints_3 = PlayerPrefs.GetInt("LevelPoints_3");
-	LevelPoints_4 = PlayerPrefs.GetInt("LevelPoints_4");
-	LevelPoints_5 = PlayerPrefs.GetInt("LevelPoints_5");
+	LevelsOpened = (int)PlayerPrefs.GetFloat("LevelsOpened");
+	LevelPoints_1 = (int)PlayerPrefs.GetFloat("LevelPoints_1");
+	LevelPoints_2 = (int)PlayerPrefs.GetFloat("LevelPoints_2");
+	LevelPoints_3 = (int)PlayerPrefs.GetFloat("LevelPoints_3");
+	LevelPoints_4 = (int)PlayerPrefs.GetFloat("LevelPoints_4");
+	LevelPoints_5 = (int)PlayerPrefs.GetFloat("LevelPoints_5");
 
 }
 	public static void SaveLevels(){

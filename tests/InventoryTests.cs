@@ -6,14 +6,13 @@ public class InventoryTests
     static TakeItem Pickup(int quantity2)
     {
         TakeItem item = null;
-        Host.Build("Adventure", () =>
+        Scene.Build(() =>
         {
-            Scene.Add<UMLang>("Lang");
-            Scene.Add<UMStats>("Stats");
-            GameObject player = Scene.Object("Player", Vector3.zero, typeof(CharacterController));
-            player.tag = "Player";
-            Scene.Add<CharacterInteractor>("Interactor");
-            GameObject box = Scene.Object("Box", new Vector3(0, 1, 2), typeof(Collider), typeof(TakeItem));
+            Scene.Go("Lang", Vector3.zero, typeof(UMLang));
+            Scene.Go("Stats", Vector3.zero, typeof(UMStats));
+            Scene.Go("Player", Vector3.zero, typeof(CharacterController)).tag = "Player";
+            Scene.Go("Interactor", Vector3.zero, typeof(CharacterInteractor));
+            GameObject box = Scene.Go("Box", new Vector3(0, 1, 2), typeof(Collider), typeof(TakeItem));
             box.tag = "TakeItem";
             item = box.GetComponent<TakeItem>();
             item.ItemName = new string[] { "Bullets", "Пули" };

@@ -1,11 +1,12 @@
 using System;
 using UnityEngine;
+using Xunit;
 
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Small scenes for the tests, built the way the host builds a loaded scene: objects and inspector
-/// values first, then Awake for all.
+/// The tests' scenes: the example's scenes (as the host builds them) with extra objects when a test
+/// needs them, and the steps a player takes through them.
 /// </summary>
 static class Scene
 {
@@ -22,21 +23,38 @@ static class Scene
         GameStat.TargPlatform = 0;
     }
 
-    public static GameObject Object(string name, Vector3 at, params Type[] components)
+    public static void Build(Action build) { Host.Build("Test", build); }
+
+    public static void Men(Action extra = null)
     {
-        GameObject go = new GameObject(name);
-        go.transform.position = at;
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
+        Host.Build("men", () => { Scenes.Men(); if (extra != null) extra(); });
+        Host.Step(10);
     }
 
-    public static T Add<T>(string name) where T : Component
+    /// <summary>The level scene for the level id, stepped to its briefing.</summary>
+    public static GameObject Level(int level, Action extra = null)
     {
-        return new GameObject(name).AddComponent<T>();
+        GameStat.mainQuest[0] = level;
+        GameStat.MenState = level > 100 && level < 1000 ? 31 : 30;
+        Host.Build("FF_main", () => { Scenes.Level(); if (extra != null) extra(); });
+        Host.Step(2);
+        return GameObject.Find("FF");
     }
 
-    public static Texture2D Tex(string name)
+    public static void Village(Action extra = null)
     {
-        return new Texture2D(name);
+        Host.Build(Scenes.Adventure, () => { Scenes.Village(); if (extra != null) extra(); });
+        Host.Step(2);
     }
+
+    /// <summary>Clicks the button with this text and steps until the click has shown.</summary>
+    public static void Click(string text)
+    {
+        Assert.True(Host.ClickButton(text), "no button \"" + text + "\"");
+        Host.Step(2);
+    }
+
+    public static GameObject Go(string name, Vector3 at, params Type[] components) { return Scenes.Go(name, at, components); }
+
+    public static void NoErrors() { Assert.Empty(Host.Errors); }
 }

@@ -7,7 +7,7 @@ public class WinRateTests
     public void TwoWinsAndOneLossGive66PercentAndAreReadBackAtAwake()
     {
         Scene.Fresh();
-        Host.Build("men", () => Scene.Add<Utility>("Utility"));
+        Scene.Build(() => Scene.Go("Utility", Vector3.zero, typeof(Utility)));
         Assert.Equal("0%", Utility.Winrate());
         Utility.PlayerWin();
         Utility.PlayerWin();
@@ -16,7 +16,7 @@ public class WinRateTests
 
         Utility.Win = 0;
         Utility.Fail = 0;
-        Host.Build("men", () => Scene.Add<Utility>("Utility"));
+        Scene.Build(() => Scene.Go("Utility", Vector3.zero, typeof(Utility)));
         Assert.Equal(2, Utility.Win);
         Assert.Equal(1, Utility.Fail);
     }
