@@ -34,6 +34,7 @@ public static class Scenes
         GameObject go = Host.Child(parent, name);
         foreach (Type t in components) go.AddComponent(t);
         go.transform.localPosition = local;
+        go.transform.localRotation = Quaternion.identity;
         return go;
     }
 

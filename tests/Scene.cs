@@ -21,6 +21,11 @@ static class Scene
         GameStat.points = 0;
         GameStat.levelsOpened = 0;
         GameStat.TargPlatform = 0;
+        Connector.JoyInputX = Connector.JoyInputY = Connector.JoyInputRX = Connector.JoyInputRY = 0;
+        ConversationController.ConversationState = ConversationController.ActionConvState = 0;
+        UMStats.Paused = UMStats.CutSc = UMStats.CustomPause = false;
+        TimeC.TimeSpeedup = 0;
+        UMHar.ResetHars();
     }
 
     public static void Build(Action build) { Host.Build("Test", build); }
