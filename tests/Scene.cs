@@ -26,6 +26,8 @@ static class Scene
         UMStats.Paused = UMStats.CutSc = UMStats.CustomPause = false;
         TimeC.TimeSpeedup = 0;
         UMHar.ResetHars();
+        Array.Clear(UMItems.Item);
+        Array.Clear(UMItems.Key);
     }
 
     public static void Build(Action build) { Host.Build("Test", build); }
