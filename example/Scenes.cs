@@ -234,6 +234,7 @@ public static class Scenes
         GameObject player = Prefab("Player", typeof(CharacterController), typeof(DamageRes));
         player.tag = "Player";
         player.GetComponent<Collider>().size = new Vector3(0.8f, 1.8f, 0.8f);
+        player.GetComponent<Collider>().center = new Vector3(0, 0.9f, 0);
         Child(player, "PlayerCamera", new Vector3(0, 1.6f, 0), typeof(Camera)).tag = "MainCamera";
         Go("Connector", Vector3.zero, typeof(Connector)).GetComponent<Connector>().PlayerPrefab = player;
         Go("PlayerStart", Vector3.zero, typeof(WarpExitController));
@@ -261,6 +262,7 @@ public static class Scenes
         GameObject zombie = Go("Zombie", new Vector3(10, 0, 12), typeof(CharacterController), typeof(Animator), typeof(Monster));
         zombie.tag = "Monster";
         zombie.GetComponent<Collider>().size = new Vector3(0.8f, 1.8f, 0.8f);
+        zombie.GetComponent<Collider>().center = new Vector3(0, 0.9f, 0);
         Monster monster = zombie.GetComponent<Monster>();
         monster.Behavior = Beh.Agressive;
         monster.AlarmRange = 12;

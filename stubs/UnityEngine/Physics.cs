@@ -5,14 +5,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>A box of the given size around its object's position.</summary>
+    /// <summary>A box of the given size around its object's position, moved by center.</summary>
     public class Collider : Component
     {
         public bool enabled = true;
         public Vector3 size = Vector3.one;
+        public Vector3 center;
 
-        internal Vector3 Min { get { return transform.position - size * 0.5f; } }
-        internal Vector3 Max { get { return transform.position + size * 0.5f; } }
+        internal Vector3 Min { get { return transform.position + center - size * 0.5f; } }
+        internal Vector3 Max { get { return transform.position + center + size * 0.5f; } }
 
         /// <summary>Inside or on the surface.</summary>
         internal bool Contains(Vector3 p)
