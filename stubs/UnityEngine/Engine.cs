@@ -8,12 +8,8 @@ namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum SystemLanguage { English, Russian, Ukrainian, Belarusian, German, French, Spanish }
-    public enum KeyCode
-    {
-        None, Space, Escape, LeftShift, Return,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
-    }
+    public enum SystemLanguage { English, Russian, Ukrainian, Belarusian }
+    public enum KeyCode { Escape, LeftShift }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
@@ -23,7 +19,6 @@ namespace UnityEngine
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int fingerId;
 
         public Touch(Vector2 position, TouchPhase phase) : this()
         {
@@ -96,7 +91,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
         public static void SetString(string key, string value) { prefs[key] = value; }
-        public static bool HasKey(string key) { return prefs.ContainsKey(key); }
     }
 
     public static class Debug
@@ -193,8 +187,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool isPlaying;
-        public int plays;
-        public void Play() { isPlaying = true; plays++; }
+        public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
     }
 
@@ -212,7 +205,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { values[name] = value; }
         public void SetFloat(string name, float value) { values[name] = value; }
         public bool GetBool(string name) { object v; return values.TryGetValue(name, out v) && v is bool && (bool)v; }
-        public float GetFloat(string name) { object v; return values.TryGetValue(name, out v) && v is float ? (float)v : 0; }
     }
 
     public class ParticleSystem : Component

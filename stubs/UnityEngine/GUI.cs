@@ -7,7 +7,7 @@ namespace UnityEngine
     [System.Serializable]
     public class GUIStyleState
     {
-        public Color textColor = Color.black;
+        public Color textColor = new Color(0, 0, 0, 1);
     }
 
     [System.Serializable]

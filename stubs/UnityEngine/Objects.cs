@@ -25,7 +25,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return o is Object ? this == (Object)o : (o == null && destroyed); }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
@@ -219,8 +218,6 @@ namespace UnityEngine
     {
     }
 
-    public enum Space { World, Self }
-
     public class Transform : Component
     {
         internal Transform parentValue;
@@ -269,11 +266,7 @@ namespace UnityEngine
             set { localRotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
         public Vector3 forward
         {
@@ -281,17 +274,12 @@ namespace UnityEngine
             set { rotation = Quaternion.LookRotation(value); }
         }
 
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
         /// <summary>Moves in the object's own space.</summary>
         public void Translate(Vector3 translation) { position = position + rotation * translation; }
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            if (relativeTo == Space.World) position = position + translation; else Translate(translation);
-        }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotationValue * Quaternion.Euler(eulers); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }

@@ -62,8 +62,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public struct Ray
@@ -106,7 +104,6 @@ namespace UnityEngine
                     best = t;
                     found = true;
                     hitInfo.collider = c;
-                    hitInfo.distance = t;
                     hitInfo.point = origin + d * t;
                 }
             }
