@@ -59,7 +59,6 @@ public class AdventureTests
         GameStat.Lang = 1;
         Scene.Men();
         Assert.NotNull(Host.Find("Выход"));
-        GameStat.Lang = 1;
         Scene.Level(1);
         Assert.NotNull(Host.Find("Сбейте сундук в воду!"));
         Assert.NotNull(Host.Find("Играть"));
