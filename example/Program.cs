@@ -63,8 +63,8 @@ public static class Program
 
     static void Open(string scene)
     {
-        Scenes.Load(scene);
-        Console.WriteLine("-- scene " + scene + " --");
+        if (Scenes.Load(scene)) Console.WriteLine("-- scene " + scene + " --");
+        else Console.WriteLine("-- scene " + scene + " is not built by this example --");
     }
 
     static void Say(string what) { Console.WriteLine("> " + what); }
@@ -82,8 +82,7 @@ public static class Program
             {
                 string scene = Host.SceneRequested;
                 Host.SceneRequested = null;
-                if (Scenes.Load(scene)) Console.WriteLine("-- scene " + scene + " --");
-                else Console.WriteLine("-- scene " + scene + " is not built by this example --");
+                Open(scene);
             }
             string screen = Figures() + Environment.NewLine + Host.ScreenText();
             if (screen != shown) Console.Write(screen);
