@@ -27,10 +27,12 @@ for (int i = 0; i < Input.touchCount; ++i) {
  // Touch y counts from the bottom but GUI Rects from the top, so it is flipped before Contains.
  touchPosition.y = Screen.height - touchPosition.y;
 
- if (ArrowLT.Contains(touchPosition)) { }
- if (ArrowDT.Contains(touchPosition)) { }
- if (ArrowUT.Contains(touchPosition)) { }
- if (ArrowRT.Contains(touchPosition)) { }
+ // Each arrow writes the left stick's step 1 for that side; a touch that ends zeroes it.
+ if (ArrowLT.Contains(touchPosition)) { Connector.JoyInputX = 1; Connector.JoyInputY = 0; }
+ if (ArrowDT.Contains(touchPosition)) { Connector.JoyInputX = 0; Connector.JoyInputY = 1; }
+ if (ArrowUT.Contains(touchPosition)) { Connector.JoyInputX = 0; Connector.JoyInputY = -1; }
+ if (ArrowRT.Contains(touchPosition)) { Connector.JoyInputX = -1; Connector.JoyInputY = 0; }
+ if (Input.GetTouch(i).phase == TouchPhase.Ended) { Connector.JoyInputX = 0; Connector.JoyInputY = 0; }
 }}}
 
 

@@ -135,9 +135,10 @@ public class CTCustomJoystick : MonoBehaviour
 					Connector.JoyInputRX=x;
 					Connector.JoyInputRY=y;
 					}
+			}
 			
-			// A touch that ends inside this joystick's rect re-centres the stick and zeroes its
-			// output; a touch ending elsewhere, such as on "Bang!", leaves it.
+			// Any touch that ends re-centres the stick and zeroes its output, even a touch outside
+			// this joystick's rect.
 			if(Input.GetTouch(i).phase==TouchPhase.Ended || Input.GetTouch(i).phase==TouchPhase.Canceled)
 			{
 				StickVector=StickStartVector;
@@ -158,7 +159,6 @@ public class CTCustomJoystick : MonoBehaviour
 				Connector.JoyInputRX=0;
 				Connector.JoyInputRY=0;
 				}
-			}
 			}
 			
 		}

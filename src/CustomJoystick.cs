@@ -34,7 +34,7 @@ public class CustomJoystick : MonoBehaviour
 
 	float JoystickSize=0.5f;
 	
-	public virtual void Start ()
+	public virtual void Awake ()
 	{
 			if (RightJoy==false) {
 				JoystickBaseR = new Rect((float)(Screen.width*0), Screen.height*0.5f, Screen.height*JoystickSize,Screen.height*JoystickSize);	
@@ -100,8 +100,9 @@ public class CustomJoystick : MonoBehaviour
 						
 					}
 					
-					// Output is only reset when the lifting touch is still inside the base; a
-					// finger that leaves the base keeps the last value.
+				}
+					// Any touch that ends re-centres the stick and zeroes its output, also a finger
+					// that has left the base.
 					if (Input.GetTouch(i).phase == TouchPhase.Ended)
 					{
 						StickVector=StickStartVector;
@@ -116,7 +117,6 @@ public class CustomJoystick : MonoBehaviour
 							Connector.JoyInputRY=0;
 						}
 					}
-				}			
 			}
 		}
 	}

@@ -11,7 +11,7 @@ public class ControlsTests
 
     // F1
     [Fact]
-    public void StickTouchesWriteStepsAndATouchEndingInsideResetsThem()
+    public void StickTouchesWriteStepsAndAFingerLiftedOffTheBaseResetsThem()
     {
         Scene.Fresh();
         Scene.Build(() =>
@@ -30,14 +30,13 @@ public class ControlsTests
         Assert.Equal(0, Connector.JoyInputY);
         Assert.Equal(0, Connector.JoyInputRX);
         Assert.Equal(2, Connector.JoyInputRY);
-        Host.SetTouches(At(600, 100, TouchPhase.Ended));
+        Host.SetTouches(At(600, 100, TouchPhase.Moved));
         Host.Step();
         Assert.Equal(2, Connector.JoyInputX);
-        Host.SetTouches(At(175, 545, TouchPhase.Ended));
+        Host.SetTouches(At(600, 100, TouchPhase.Ended));
         Host.Step();
-        Assert.Equal(0, Connector.JoyInputX);
-        Assert.Equal(2, Connector.JoyInputRY);
         Host.SetTouches();
+        Assert.Equal(0, Connector.JoyInputX);
     }
 
     [Fact]
@@ -107,14 +106,13 @@ public class ControlsTests
         Scene.Build(() =>
         {
             Scene.Go("Camera", new Vector3(0, 0, -3), typeof(Camera)).tag = "MainCamera";
-            GameObject stick = Scene.Go("Stick", Vector3.zero, typeof(CustomJoystick));
             crate = Scene.Go("Crate", Vector3.zero, typeof(Collider), typeof(ElementInterface));
             crate.GetComponent<ElementInterface>().SetVal = 7;
             marker = Scene.Go("Marker", new Vector3(9, 9, 9));
             ClickToObject taps = Scene.Go("Taps", Vector3.zero, typeof(ClickToObject)).GetComponent<ClickToObject>();
             taps.Mode = Mod.ClickAndMove;
             taps.MoveObject = marker.transform;
-            taps.ExeptionRectObject[0] = stick;
+            taps.ExeptionRectObject[0] = Scene.Go("Stick", Vector3.zero, typeof(CustomJoystick));
         });
         Host.Step();
         Host.SetTouches(new Touch(new Vector2(Screen.width / 2, Screen.height / 2), TouchPhase.Ended));
@@ -174,6 +172,29 @@ public class ControlsTests
         Host.Step();
         Assert.Equal(10f, Connector.PlayerAttack);
         WItem.ResetState();
+    }
+
+    [Fact]
+    public void ArrowTouchesWalkThePlayerAndLiftingStopsHim()
+    {
+        Scene.Fresh();
+        Scene.Village(() => Scene.Go("Arrows", Vector3.zero, typeof(ArrowsJS)));
+        Transform player = GameObject.FindWithTag("Player").transform;
+        player.position = new Vector3(-20, 0, 0);
+        Host.SetTouches(At(Screen.width * 0.16f, Screen.height * 0.63f + 10, TouchPhase.Stationary));
+        Host.Step(51);
+        Assert.InRange(player.position.z, 2.9f, 3f);
+        Assert.Equal(-20f, player.position.x, 2);
+        Host.SetTouches(At(Screen.width * 0.26f, Screen.height * 0.8f + 10, TouchPhase.Moved));
+        Host.Step(51);
+        Assert.InRange(player.position.x, -17.9f, -17.6f);
+        Assert.InRange(player.position.z, 3f, 3.4f);
+        Host.SetTouches(At(Screen.width * 0.26f, Screen.height * 0.8f + 10, TouchPhase.Ended));
+        Host.Step(8);
+        Host.SetTouches();
+        Vector3 stopped = player.position;
+        Host.Step(20);
+        Assert.Equal(stopped, player.position);
     }
 
     // F3

@@ -162,7 +162,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void RightStickWritesConnectorOnlyInPlayAndALiftedFingerElsewhereKeepsIt()
+    public void RightStickWritesConnectorOnlyInPlayAndAFingerLiftedOffTheBaseReCentresIt()
     {
         Scene.Fresh();
         Upgrades();
@@ -175,10 +175,11 @@ public class LevelTests
         Host.Step();
         Assert.Equal(2, Connector.JoyInputRX);
         Assert.Equal(-2, Connector.JoyInputRY);
-        Host.SetTouches(new Touch(far, TouchPhase.Moved), new Touch(new Vector2(Screen.width * 0.95f, Screen.height * 0.9f), TouchPhase.Ended));
+        Vector2 off = new Vector2(Screen.width * 0.95f, Screen.height * 0.9f);
+        Host.SetTouches(new Touch(off, TouchPhase.Moved));
         Host.Step();
         Assert.Equal(2, Connector.JoyInputRX);
-        Host.SetTouches(new Touch(far, TouchPhase.Ended));
+        Host.SetTouches(new Touch(off, TouchPhase.Ended));
         Host.Step();
         Assert.Equal(0, Connector.JoyInputRX);
         Host.SetTouches();
