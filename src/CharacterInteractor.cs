@@ -126,14 +126,16 @@ if (hit.collider.tag == "Custom_Object_6")
  ItemType = 105;
  ResetScan = 5;
 }
+// ResetScan is 5 only when this frame's hit set ItemType; that hit is kept for the buttons.
+if (ResetScan == 5) LastItemHit = hit;
 }}}
 
 void OnGUI () {
 if (!(UMStats.Paused || UMStats.CustomPause))
 {
-// The E key acts as the on-screen button; hit is this frame's ray result, so it may differ from
-// the object that set ItemType.
-if (ItemType == 1) if (GUI.Button(Buttons, ButtonText, LocalGUI) || Input.GetKeyDown("e")) hit.collider.SendMessage("Click");
+// The E key acts as the on-screen button; the messages go to the hit that set ItemType, also after
+// the ray has moved on.
+if (ItemType == 1) if (GUI.Button(Buttons, ButtonText, LocalGUI) || Input.GetKeyDown("e")) LastItemHit.collider.SendMessage("Click");
 if (ItemType == 5) if (GUI.Button(Buttons, UMLang.TakeT, LocalGUI) || Input.GetKeyDown("e")) 
 {
  ItemType = 0;
@@ -162,9 +164,9 @@ if (LastItemHit.collider.name == "Bronze_key") UMItems.GiveKey(1);
 // With AlternativeSave set, save points are detected but no save button is shown.
 if (AlternativeSave == false) { if (ItemType == 6) if (GUI.Button(Buttons, UMLang.SaveGame, LocalGUI) || Input.GetKeyDown("e")) UMSaveLoad.SavePlayer(); }
 
-if (ItemType == 7) if (GUI.Button(Buttons, UMLang.OpenT+"/"+UMLang.CloseT, LocalGUI) || Input.GetKeyDown("e")) hit.collider.SendMessage("LoadLevel");
-if (ItemType == 8) if (GUI.Button(Buttons, UMLang.LookT, LocalGUI) || Input.GetKeyDown("e")) hit.collider.SendMessage("ShowComment");
-if (ItemType == 9) if (GUI.Button(Buttons, UMLang.LookT, LocalGUI) || Input.GetKeyDown("e")) hit.collider.SendMessage("ShowMessBox");
+if (ItemType == 7) if (GUI.Button(Buttons, UMLang.OpenT+"/"+UMLang.CloseT, LocalGUI) || Input.GetKeyDown("e")) LastItemHit.collider.SendMessage("LoadLevel");
+if (ItemType == 8) if (GUI.Button(Buttons, UMLang.LookT, LocalGUI) || Input.GetKeyDown("e")) LastItemHit.collider.SendMessage("ShowComment");
+if (ItemType == 9) if (GUI.Button(Buttons, UMLang.LookT, LocalGUI) || Input.GetKeyDown("e")) LastItemHit.collider.SendMessage("ShowMessBox");
 
 }}
 

@@ -137,13 +137,13 @@ public class UniUpgrade : MonoBehaviour {
 			if(GUI.Button(PlaceForThis,"",EmtyGUI)){ShowUpgrScr = true; UpgradeIDS=UpgradeID;}
 		}
 		if(Mode == 1){
-			GUI.Label(CostR, "Max");}
+			GUI.Label(CostR, "Max"); ShowUpgrScr = false;}
 		if(Mode == 2){
 			GUI.DrawTexture(ShowLvlR,Ramka);
 			GUI.DrawTexture(CostR,CoinPic);
 			GUI.Label(CostR1, ""+ZeroCutter(InternUpgradeCost),ButtonStyle);}
-		// Runs on every GUI pass while open, so the upgrade screen stays up until ShowUpgrScr is
-		// reset elsewhere.
+		// Runs on every GUI pass while open, so the upgrade screen stays up until the entry
+		// reaches Max, which closes it.
 		if(ShowUpgrScr == true && UpgradeIDS == UpgradeID)CoinsHandler.UpgradeScr(UpgradeText[GameStat.Lang],InternUpgradeCost,Ramka,ButtonStyle,UpgradeItemNo,BuyText[GameStat.Lang],DotEnText[GameStat.Lang]);
 	
 	}

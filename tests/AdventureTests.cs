@@ -232,7 +232,7 @@ public class AdventureTests
     }
 
     [Fact]
-    public void TakingAnItemCountsItByItsOwnNameAfterTheRayMovesOn()
+    public void TakeAndOpenActOnTheObjectThatOfferedThemAfterTheRayMovesOn()
     {
         Scene.Fresh();
         GameObject candle = Facing("Candle", "Item", 2);
@@ -249,6 +249,15 @@ public class AdventureTests
         Assert.Equal(1, UMItems.Item[20]);
         Assert.Equal(20, CharacterInteractor.BeaconV);
         Assert.True(heal == null);
+
+        Scene.Fresh();
+        GameObject door = Facing("Door", "OpenDoor", 2, typeof(OpenDoor));
+        GameObject.FindWithTag("Player").transform.rotation = Quaternion.Euler(0, 180, 0);
+        Host.Step(2);
+        Host.Press("e");
+        Host.Step();
+        Assert.Equal(90f, door.transform.localEulerAngles.y, 2);
+        Scene.NoErrors();
     }
 
     [Fact]

@@ -277,6 +277,23 @@ public class LevelTests
     }
 
     [Fact]
+    public void BallFiredIntoTheSeaIsHiddenScoresNothingAndSplashes()
+    {
+        Scene.Fresh();
+        Upgrades();
+        GameObject cannon = Scene.Level(1);
+        Play(cannon);
+        int splash = Effects.CurrentSplash;
+        Host.Press("space");
+        Host.Step(100);
+        Assert.Null(GameObject.Find("Proj(Clone)"));
+        Assert.Equal(0, Val.CurLvlScore);
+        Assert.Equal(splash + 1, Effects.CurrentSplash);
+        Assert.True(Effects.CratedSplash[splash].GetComponent<ParticleSystem>().isPlaying);
+        Assert.Equal(-1f, Effects.CratedSplash[splash].transform.position.y, 0);
+    }
+
+    [Fact]
     public void BombOnATargetExplodesFromThePoolAndPushesBodiesNearby()
     {
         Scene.Fresh();

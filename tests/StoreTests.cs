@@ -186,7 +186,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void NormalEntryOpensTheUpgradeScreenWhichBuysOrSaysNotEnough()
+    public void NormalEntryOpensTheUpgradeScreenWhichBuysOrSaysNotEnoughAndMaxSellsNoMore()
     {
         Scene.Fresh();
         PlayerPrefs.SetFloat("CoinsTotal", 30);
@@ -204,6 +204,12 @@ public class StoreTests
         Assert.Equal(1, CoinsHandler.Item[4]);
         Assert.Equal(30, CoinsHandler.CoinsTotal[0]);
         Assert.NotNull(Host.Find("Max"));
+        CoinsHandler.CoinsTotal[0] = 320;
+        Host.Step();
+        Assert.Null(Host.Find("Buy"));
+        Host.Click(Screen.width * 0.6f + 5, Screen.height * 0.79f + 5);
+        Host.Step(2);
+        Assert.Equal(1, CoinsHandler.Item[4]);
     }
 
     // C3

@@ -187,9 +187,10 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Reported after the step, so both sides of a pair hear of it even when the first report hid the other.</summary>
         static void Send(Collider to, Collider other)
         {
-            if (to.destroyed || other.destroyed || !to.gameObject.activeInHierarchy) return;
+            if (to.destroyed || other.destroyed) return;
             Collision c = new Collision();
             c.gameObject = other.gameObject;
             c.collider = other;
