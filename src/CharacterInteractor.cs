@@ -77,8 +77,6 @@ if (hit.collider.tag == "Item")
 {
  ItemType = 5;
  ResetScan = 5;
- // Kept so the picked item can still be destroyed after the ray has moved on.
- LastItemHit = hit;
 }
 
 if (hit.collider.tag == "SaveGame")
@@ -126,7 +124,8 @@ if (hit.collider.tag == "Custom_Object_6")
  ItemType = 105;
  ResetScan = 5;
 }
-// ResetScan is 5 only when this frame's hit set ItemType; that hit is kept for the buttons.
+// ResetScan is 5 only when this frame's hit set ItemType; that hit is kept for the buttons and
+// the item pickup, which act on it after the ray has moved on.
 if (ResetScan == 5) LastItemHit = hit;
 }}}
 
