@@ -30,8 +30,9 @@ if (Initialized == false) {
  if (Player == null) Player = GameObject.FindWithTag("Player");
  else Init();
 }
-// These writes repeat every frame while active, pinning the player to the child 0 marker.
-if (ConversationController.ConversationState == ActiveIfConversationState) {
+// These writes repeat every frame while active, pinning the player to the child 0 marker; they
+// wait for Init.
+if (Initialized == true && ConversationController.ConversationState == ActiveIfConversationState) {
 
  ConversationController.ActionConvState = ActiveIfConversationState;
  if (InteractionCamera != null) {

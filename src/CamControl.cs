@@ -43,7 +43,8 @@ public class CamControl : MonoBehaviour {
 		if(Player == null)Player = GameObject.FindWithTag("Player");
 		if(Player != null && PlayerT == null){ PlayerS = Player; PlayerT = Player.transform;}
 		if(DisabledAll == false){
-			// Needs PlayerT set; before the player exists this line throws.
+			// Until the player exists the cameras stay as they are.
+			if(PlayerT == null) return;
 			PlayerPos = PlayerT.position;
 			if(Cam1 != null) P2C1 = Vector3.Distance(PlayerPos,Cam1T.position);
 			if(Cam2 != null) P2C2 = Vector3.Distance(PlayerPos,Cam2T.position);

@@ -130,12 +130,15 @@ if (ResetScan == 5) LastItemHit = hit;
 }}}
 
 void OnGUI () {
+// OnGUI runs for several events a frame while GetKeyDown stays true, so E counts only in the
+// repaint.
+bool EPressed = Input.GetKeyDown("e") && Event.current.type == EventType.Repaint;
 if (!(UMStats.Paused || UMStats.CustomPause))
 {
 // The E key acts as the on-screen button; the messages go to the hit that set ItemType, also after
 // the ray has moved on.
-if (ItemType == 1) if (GUI.Button(Buttons, ButtonText, LocalGUI) || Input.GetKeyDown("e")) LastItemHit.collider.SendMessage("Click");
-if (ItemType == 5) if (GUI.Button(Buttons, UMLang.TakeT, LocalGUI) || Input.GetKeyDown("e")) 
+if (ItemType == 1) if (GUI.Button(Buttons, ButtonText, LocalGUI) || EPressed) LastItemHit.collider.SendMessage("Click");
+if (ItemType == 5) if (GUI.Button(Buttons, UMLang.TakeT, LocalGUI) || EPressed) 
 {
  ItemType = 0;
  if (LastItemHit.collider != null) Destroy(LastItemHit.collider.gameObject);
@@ -161,11 +164,11 @@ if (LastItemHit.collider.name == "Bronze_key") UMItems.GiveKey(1);
 }
 
 // With AlternativeSave set, save points are detected but no save button is shown.
-if (AlternativeSave == false) { if (ItemType == 6) if (GUI.Button(Buttons, UMLang.SaveGame, LocalGUI) || Input.GetKeyDown("e")) UMSaveLoad.SavePlayer(); }
+if (AlternativeSave == false) { if (ItemType == 6) if (GUI.Button(Buttons, UMLang.SaveGame, LocalGUI) || EPressed) UMSaveLoad.SavePlayer(); }
 
-if (ItemType == 7) if (GUI.Button(Buttons, UMLang.OpenT+"/"+UMLang.CloseT, LocalGUI) || Input.GetKeyDown("e")) LastItemHit.collider.SendMessage("LoadLevel");
-if (ItemType == 8) if (GUI.Button(Buttons, UMLang.LookT, LocalGUI) || Input.GetKeyDown("e")) LastItemHit.collider.SendMessage("ShowComment");
-if (ItemType == 9) if (GUI.Button(Buttons, UMLang.LookT, LocalGUI) || Input.GetKeyDown("e")) LastItemHit.collider.SendMessage("ShowMessBox");
+if (ItemType == 7) if (GUI.Button(Buttons, UMLang.OpenT+"/"+UMLang.CloseT, LocalGUI) || EPressed) LastItemHit.collider.SendMessage("LoadLevel");
+if (ItemType == 8) if (GUI.Button(Buttons, UMLang.LookT, LocalGUI) || EPressed) LastItemHit.collider.SendMessage("ShowComment");
+if (ItemType == 9) if (GUI.Button(Buttons, UMLang.LookT, LocalGUI) || EPressed) LastItemHit.collider.SendMessage("ShowMessBox");
 
 }}
 
@@ -178,7 +181,7 @@ public static void Init(int Mode) {
  ScanCorr = 0;
   if (RayObj == null) 
   {
-  RayObj = Camera.main.gameObject;
+  if (Camera.main != null) RayObj = Camera.main.gameObject;
   Debug.Log("Interactor: Raycasting from camera.");
   }
  if (RayObj == null) Debug.Log("Interactor: Fail to start raycasting from main camera for some reason.");

@@ -82,6 +82,7 @@ public class Connector : MonoBehaviour
 	{
 		Connector.AnimIntFlag = 0;
 		Connector.PlayerAttack = 0;
+		Connector.FPSCon = false;
 		Connector.CurrentScene = Application.loadedLevelName;
 		
 		if (GameObject.Find("FPS_Shooting") != null)

@@ -77,12 +77,13 @@ public class FPSControl : MonoBehaviour
 			if (XLook==-2)PlayerT.Rotate(Vector3.up*PlayerSpeed/2);
 			if (XLook==1)PlayerT.Rotate(Vector3.up*-PlayerSpeed/3);
 			if (XLook==2)PlayerT.Rotate(Vector3.up*-PlayerSpeed/2);
-			// Compares the quaternion x component, not an angle, to clamp pitch at roughly ±0.6.
-			if (PlayerCamT.rotation.x<0.6f){
+			// Compares the quaternion x component, not an angle, to clamp pitch at roughly ±0.6; the
+			// local rotation, so the player's heading does not enter it.
+			if (PlayerCamT.localRotation.x<0.6f){
 				if (YLook==1) PlayerCamT.Rotate(PlayerSpeed/3,0,0); 
 				if (YLook==2) PlayerCamT.Rotate(PlayerSpeed/2 ,0,0);
 			}
-			if (PlayerCamT.rotation.x>-0.6f){
+			if (PlayerCamT.localRotation.x>-0.6f){
 				if (YLook==-1) PlayerCamT.Rotate(-PlayerSpeed/3 ,0,0); 
 				if (YLook==-2) PlayerCamT.Rotate(-PlayerSpeed/2 ,0,0);
 			}

@@ -3,7 +3,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Only HideOnAllMobile does anything; other modes leave the object active.
+/// Only HideOnAllMobile does anything, on a mobile platform; other modes leave the object active.
 /// </summary>
 [Serializable]
 public class HideOnPlatform : MonoBehaviour
@@ -14,7 +14,7 @@ public class HideOnPlatform : MonoBehaviour
     public virtual void Start()
     {
         ThisObj = gameObject;
-    if (Mode == Mde.HideOnAllMobile)
+    if (Mode == Mde.HideOnAllMobile && Application.isMobilePlatform)
     {
     ThisObj.SetActive(false);
     }

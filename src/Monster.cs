@@ -31,7 +31,7 @@ public class Monster : MonoBehaviour
     float AtkRe;
     float MonsterChill = 2;
     [System.NonSerialized]
-    public static AudioSource[] DS = new AudioSource[2];
+    public AudioSource[] DS = new AudioSource[2];
     public bool Walking = false;
     float StandingStill=0;
     bool FolPlayer = false;
@@ -86,13 +86,13 @@ public class Monster : MonoBehaviour
         
         if (DamageSound[0] != null)
         {
-            Monster.DS[0] = (AudioSource)MonsterObj.AddComponent(typeof(AudioSource));
-            Monster.DS[0].clip = DamageSound[0];
+            DS[0] = (AudioSource)MonsterObj.AddComponent(typeof(AudioSource));
+            DS[0].clip = DamageSound[0];
         }
         if (DamageSound[1] != null)
         {
-            Monster.DS[1] = (AudioSource)MonsterObj.AddComponent(typeof(AudioSource));
-            Monster.DS[1].clip = DamageSound[1];
+            DS[1] = (AudioSource)MonsterObj.AddComponent(typeof(AudioSource));
+            DS[1].clip = DamageSound[1];
         }
 
         // The scan sweeps 2 degrees a frame, so starting at half the field centres the first
@@ -115,8 +115,9 @@ public class Monster : MonoBehaviour
 
         if (WaypointO == null)
         {
-            // With no waypoint assigned, the nearest tagged waypoint is taken; if the scene has
-            // none, patrolling is switched off so the patrol code never reads a null transform.
+            // With no waypoint assigned, the nearest tagged waypoint is taken and set up below as
+            // an assigned one; if the scene has none, patrolling is switched off so the patrol code
+            // never reads a null transform.
             if (Patrolling == Patrol.AdvancedPatrol || Patrolling == Patrol.TwoPointPatrol)
             {
                 FindClosestWayPoint();
@@ -127,7 +128,7 @@ public class Monster : MonoBehaviour
                 }
             }
         }
-        else
+        if (WaypointO != null)
         {
             WaypointT = WaypointO.transform;
             if (Patrolling == Patrol.TwoPointPatrol) PatrolState = 1;
@@ -349,11 +350,11 @@ public class Monster : MonoBehaviour
         RandomSound = Random.Range(0, 10);
         if (RandomSound > 5)
         {
-            if (Monster.DS[0] != null) Monster.DS[0].Play();
+            if (DS[0] != null) DS[0].Play();
         }
         else
         {
-            if (Monster.DS[1] != null) Monster.DS[1].Play();
+            if (DS[1] != null) DS[1].Play();
         }
 
         // An immortal monster never drops below 1 HP, so Death is never triggered for it.
@@ -635,7 +636,7 @@ public class Monster : MonoBehaviour
     {
         bool Busy = true;
         MonsterObjT.LookAt(new Vector3(PlayerObjP.x, MonsterObjP.y, PlayerObjP.z));
-        if (Dist > AttackRange && NotBusy == Busy)
+        if (Dist > AttackRange * 0.5f && NotBusy == Busy)
         {
             if (Zombie == false) curSpeed = MonsterSpeed;
             else curSpeed = ZombieSpeed;

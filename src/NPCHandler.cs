@@ -115,9 +115,8 @@ public static void CheckFollovers () {
 ArrSize = NPCPrefabsS.Length-1;
 for (ArrInUse = ArrSize; ArrInUse != -1 ; ArrInUse -=1)
 {
- // Assumes every created object has a Monster component, unlike SaveCharecters which checks the
- // tag first.
- if (CreatedNPC[ArrInUse] != null) NPC_Stats[ArrInUse] = CreatedNPC[ArrInUse].GetComponent<Monster>().GetStat(1);
+ // Only NPC or Monster tags carry a Monster component, as in SaveCharecters.
+ if (CreatedNPC[ArrInUse] != null && (CreatedNPC[ArrInUse].tag == "NPC" || CreatedNPC[ArrInUse].tag == "Monster")) NPC_Stats[ArrInUse] = CreatedNPC[ArrInUse].GetComponent<Monster>().GetStat(1);
 }
 }
 }

@@ -47,7 +47,7 @@ public class StatsBars : MonoBehaviour {
 			Bars[1] = new Rect(Screen.width * 0.1f, Screen.height * 0.09f, Screen.width * 0.46f, Screen.width * 0.04f);
 			Bars[2] = new Rect(Screen.width * 0.1f, Screen.height * 0.19f, Screen.width * 0.46f, Screen.width * 0.04f);
 			Bars[3] = new Rect(Screen.width * 0.1f, Screen.height * 0.29f, Screen.width * 0.46f, Screen.width * 0.04f);
-			SkillPointsR = new Rect(Screen.width * 0.1f+Screen.width * 0.24f, Screen.height * 0.09f, Screen.width * 0.04f, Screen.width * 0.04f);
+			SkillPointsR = new Rect(Screen.width * 0.1f+Screen.width * 0.47f, Screen.height * 0.19f, Screen.width * 0.04f, Screen.width * 0.04f);
 		}
 	}
 
@@ -96,27 +96,30 @@ public class StatsBars : MonoBehaviour {
 			if (Indicators != Mode.HP)			
 				GUI.DrawTexture(Bars[1], BarTexture);
 			
-				if (Indicators == Mode.HP_MP_Exp && LargeIndicators == false)		
+				if (Indicators == Mode.HP_MP_Exp)		
 				{
 					if (UMHar.PlayerMP > 0)
 					GUI.DrawTexture(SecondBarLine, MPLineTexture);
+					if (LargeIndicators == false)
 					GUI.Label(Bars[1], UMLang.ManaT, UMStats.SLO);
 				}
 			
-				if (Indicators == Mode.CarHP_Gasoline && LargeIndicators == false)		
+				if (Indicators == Mode.CarHP_Gasoline)		
 				{
 					if (UMHar.PlayerCarGas > 0)	
 					GUI.DrawTexture(SecondBarLine, MPLineTexture);
+					if (LargeIndicators == false)
 					GUI.Label(Bars[1], UMLang.Gas, UMStats.SLO);
 				}
 			
-				if (Indicators == Mode.HP_Food_Water && LargeIndicators == false)		
+				if (Indicators == Mode.HP_Food_Water)		
 				{
 					if (UMHar.PlayerWater > 0)	
 					GUI.DrawTexture(SecondBarLine, MPLineTexture);
+					if (LargeIndicators == false)
 					GUI.Label(Bars[1], UMLang.Water, UMStats.SLO);
 				
-					if (Score == true)
+					if (Score == true && LargeIndicators == false)
 						GUI.Label(Bars[3], UMLang.Score + ": " + UMHar.CurrScore, UMStats.SWLO);
 				}
 			

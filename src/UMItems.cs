@@ -23,7 +23,7 @@ public class UMItems  : MonoBehaviour
 
 	/// <summary>
 	/// These first allocations use the default size of 40. Awake replaces IP with the Inspector
-	/// array but does not reallocate Item, so InventorySize above 40 indexes past Item.
+	/// array and grows Item, keeping its counts, for an InventorySize above 40.
 	/// </summary>
 	[System.NonSerialized]
 	public static Texture2D[] IP = new Texture2D[InventSize +1];
@@ -52,6 +52,7 @@ virtual public void Awake (){
 InventSize = InventorySize;
 IS = InventorySize;
 IP = ItemPic;
+if (Item.Length <= InventorySize) System.Array.Resize(ref Item, InventorySize +1);
 }
 
 

@@ -159,6 +159,9 @@ public class AdventureTests
         Drawn hp = Host.Drawn.Find(d => d.Texture == "hp_line");
         Assert.Equal(Screen.width * 50.2f * 0.002f, hp.Rect.width, 1);
         Assert.NotNull(Host.Find("Score: 0"));
+
+        Scene.Village(() => GameObject.Find("StatsBars").GetComponent<StatsBars>().LargeIndicators = true);
+        Assert.NotNull(Host.Drawn.Find(d => d.Texture == "water_line"));
     }
 
     // D3
@@ -186,6 +189,14 @@ public class AdventureTests
         Assert.Equal(2, UMItems.Item[39]);
         Assert.Equal(1, UMItems.CheckKey(3));
         Assert.Equal(1, UMItems.VisitedLocations[0]);
+
+        Scene.Village(() => GameObject.Find("UMItems").GetComponent<UMItems>().InventorySize = 50);
+        UMItems.GiveItem(3, 50);
+        UMItems.SaveItems();
+        UMStats.ResetItems = true;
+        Host.Step();
+        UMItems.LoadItems();
+        Assert.Equal(3, UMItems.Item[50]);
     }
 
     [Fact]

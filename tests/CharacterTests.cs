@@ -98,8 +98,9 @@ public class CharacterTests
             bench.ActiveUntil = true;
             bench.ActiveUntilState = 6;
         });
-        Host.Step(2);
         ConversationController.ConversationState = 3;
+        Host.Step();
+        Scene.NoErrors();
         Host.Step();
         Assert.False(player.GetComponent<CharacterController>().enabled);
         Assert.Equal(new Vector3(5, 0, 5), player.transform.position);
@@ -232,6 +233,10 @@ public class CharacterTests
         Assert.Equal(100f, UMHar.PlayerHP, 0);
         for (int i = 0; i < 200 && UMHar.PlayerHP > 90; i++) Host.Step();
         Assert.Equal(80f, UMHar.PlayerHP, 0);
+        Vector3 at = zombie.transform.position;
+        GameObject.FindWithTag("Player").transform.position = new Vector3(at.x, 0, at.z - 5);
+        for (int i = 0; i < 300 && UMHar.PlayerHP > 70; i++) Host.Step();
+        Assert.Equal(60f, UMHar.PlayerHP, 0);
     }
 
     [Fact]
@@ -264,7 +269,7 @@ public class CharacterTests
             zombie = Creature("Walker", Vector3.zero, Beh.NoReaction);
             zombie.Zombie = true;
             zombie.Patrolling = Patrol.TwoPointPatrol;
-            zombie.WaypointO = Scene.Go("Well", new Vector3(0, 0, 6));
+            Waypoint("Well", new Vector3(0, 0, 6));
         });
         for (int i = 0; i < 200 && zombie.transform.position.z == 0; i++) Host.Step();
         Host.Step(50);
@@ -311,6 +316,7 @@ public class CharacterTests
             Player(new Vector3(0, 0, -20));
             villager = Creature("Villager", Vector3.zero, Beh.Neutral);
             deer = Creature("Deer", new Vector3(30, 0, 0), Beh.Escaping);
+            villager.DamageSound = deer.DamageSound = new[] { new AudioClip(), new AudioClip() };
             deer.Patrolling = Patrol.AdvancedPatrol;
             Waypoint("Meadow", new Vector3(30, 0, 3));
             Waypoint("Forest", new Vector3(60, 0, 0), true);
@@ -319,6 +325,9 @@ public class CharacterTests
         villager.SendMessage("TakeDamage", 10f);
         Assert.Equal(Beh.Agressive, villager.Behavior);
         Assert.Equal(90f, villager.MonsterHP);
+        for (int i = 0; i < 5; i++) villager.SendMessage("TakeDamage", 1f);
+        Assert.True(villager.GetComponent<AudioSource>().isPlaying);
+        Assert.False(deer.GetComponent<AudioSource>().isPlaying);
         deer.SendMessage("TakeDamage", 10f);
         Host.Step(250);
         Assert.True(deer.transform.position.x > 35);
@@ -385,7 +394,12 @@ public class CharacterTests
         GameObject.FindWithTag("NPC").GetComponent<Monster>().FollowPlayer(true);
         Connector.NextLevel();
         Assert.Equal(1, NPCHandler.NPC_Stats[0]);
-        Scene.Village();
+        Scene.Village(() =>
+        {
+            NPCHandler npcs = GameObject.Find("NPCHandler").GetComponent<NPCHandler>();
+            npcs.NPCPrefabs = new[] { npcs.NPCPrefabs[0], Scenes.Prefab("Fence") };
+            npcs.NPCStartPonts = new[] { npcs.NPCStartPonts[0], Scene.Go("FenceStart", new Vector3(3, 0, 9)) };
+        });
         GameObject follower = GameObject.FindWithTag("NPC");
         Assert.Single(GameObject.FindGameObjectsWithTag("NPC"));
         Assert.Equal(0.5f, follower.transform.position.x, 2);
@@ -401,7 +415,10 @@ public class CharacterTests
     {
         Scene.Fresh();
         NPCHandler.NPC_Stats[0] = 0;
+        Scene.Build(() => { Scene.Go("FPS_Shooting", Vector3.zero); Scene.Go("Connector", Vector3.zero, typeof(Connector)); });
+        Assert.True(Connector.FPSCon);
         Scene.Village(() => Scene.Go("InventoryUP", Vector3.zero));
+        Assert.False(Connector.FPSCon);
         Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
         Assert.Equal(Vector3.zero, GameObject.FindWithTag("Player").transform.position);
         Assert.True(Connector.MessLineCon);

@@ -61,10 +61,11 @@ public class ControlsTests
         Host.Step(50);
         Connector.JoyInputRX = 0;
         Assert.InRange(player.localEulerAngles.y, 48.9f, 50.1f);
+        player.rotation = Quaternion.Euler(0, 180, 0);
         Connector.JoyInputRY = 1;
         Host.Step(100);
         Connector.JoyInputRY = 0;
-        Assert.InRange(GameObject.FindWithTag("MainCamera").transform.rotation.x, 0.55f, 0.62f);
+        Assert.InRange(GameObject.FindWithTag("MainCamera").transform.localRotation.x, 0.55f, 0.62f);
 
         player.rotation = Quaternion.identity;
         player.position = new Vector3(-20, 0, 0);
@@ -257,12 +258,14 @@ public class ControlsTests
         Scene.Build(() =>
         {
             player = Scene.Go("Player", Vector3.zero);
-            player.tag = "Player";
             CamControl control = Scene.Go("Cameras", Vector3.zero, typeof(CamControl)).GetComponent<CamControl>();
             for (int i = 0; i < 5; i++) cams[i] = Scene.Go("Cam" + i, new Vector3(10 * i, 0, 0), typeof(Camera)).GetComponent<Camera>();
             control.Cam1 = cams[0]; control.Cam2 = cams[1]; control.Cam3 = cams[2]; control.Cam4 = cams[3]; control.Cam5 = cams[4];
         });
         CamControl.Player = null;
+        Host.Step();
+        Scene.NoErrors();
+        player.tag = "Player";
         Host.Step();
         Assert.Equal(new[] { true, false, false, false, false }, System.Array.ConvertAll(cams, c => c.enabled));
         player.transform.position = new Vector3(41, 0, 0);
@@ -303,6 +306,11 @@ public class ControlsTests
         player.transform.position = new Vector3(0, 0, -20);
         Host.Step(6);
         Assert.True(!near.activeSelf && far.activeSelf);
+        Assert.True(mobile.activeSelf);
+        Host.MobilePlatform = true;
+        Scene.Build(() => mobile = Scene.Go("Web only", Vector3.zero, typeof(HideOnPlatform)));
+        mobile.GetComponent<HideOnPlatform>().Mode = Mde.HideOnAllMobile;
+        Host.Step();
         Assert.False(mobile.activeSelf);
 
         bool[] shown = new bool[2];

@@ -111,6 +111,7 @@ namespace UnityEngine
     {
         public static string loadedLevelName { get { return Host.SceneName; } }
         public static SystemLanguage systemLanguage { get { return Host.SystemLanguage; } }
+        public static bool isMobilePlatform { get { return Host.MobilePlatform; } }
 
         /// <summary>Records the name; the host builds the scene.</summary>
         public static void LoadLevel(string name) { Host.SceneRequested = name; }

@@ -18,6 +18,15 @@ namespace UnityEngine
         public GUIStyleState normal = new GUIStyleState();
     }
 
+    public enum EventType { Layout, Repaint }
+
+    /// <summary>The GUI event that an OnGUI pass handles; the stand-in's one pass a frame is the repaint.</summary>
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type = EventType.Repaint;
+    }
+
     public static class GUI
     {
         public static int depth;

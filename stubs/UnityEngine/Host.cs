@@ -45,6 +45,8 @@ namespace UnityEngine
         public static int ScreenWidth = 1280;
         public static int ScreenHeight = 720;
         public static SystemLanguage SystemLanguage = SystemLanguage.English;
+        /// <summary>Whether the game runs on a phone or tablet (Application.isMobilePlatform).</summary>
+        public static bool MobilePlatform;
         public static bool Quiet;
 
         /// <summary>Puts the engine back as a fresh start would have it: no scene, no prefs, no input.</summary>
@@ -57,6 +59,7 @@ namespace UnityEngine
             ScreenWidth = 1280;
             ScreenHeight = 720;
             SystemLanguage = SystemLanguage.English;
+            MobilePlatform = false;
             SceneName = "";
             QuitRequested = false;
             OpenedUrls.Clear();
