@@ -35,13 +35,13 @@ public class BombHit : MonoBehaviour {
         }
         else ReInit--;
 
-        // Distance is truncated to an int, so "< 3" means under 3 whole units, and it stays 0
-        // until a player is found.
+        // Distance is truncated to an int, so "< 3" means under 3 whole units; it stays 0 until a
+        // player is found, so the barrel waits for one.
         if (Player != null) distToP = (int)Vector3.Distance(Player.transform.position, gameObject.transform.position);
 
         if (ItsAFallingBarrel == true)
         {
-            if (distToP<3 && expl == false)
+            if (distToP<3 && expl == false && Player != null)
             {
                 // The expl flag makes the explosion and damage happen once per activation;
                 // OnDisable clears it for reuse.

@@ -59,7 +59,7 @@ public class Effects : MonoBehaviour {
 	static public void CannShot (Transform Where) {
 		CannShotsSound.Play();
 		CratedCannShots[CurrentCannShots].transform.position = Where.position;
-		CratedCannShots[CurrentCannShots].transform.rotation = new Quaternion(Where.position.x, Where.position.y, Where.position.z, 0);
+		CratedCannShots[CurrentCannShots].transform.rotation = Where.rotation;
 		((ParticleSystem) CratedCannShots[CurrentCannShots].GetComponent(typeof(ParticleSystem))).Play();
 		if(CurrentCannShots < CannShots-1) CurrentCannShots++;else CurrentCannShots = 0;	
 	}

@@ -52,15 +52,14 @@ public class ObjectRespawn : MonoBehaviour
             X = UnityEngine.Random.Range(-10, 10);
             Instantiate(Floating_column, new Vector3(X, 1.7f, -10.1f), new Quaternion(0, 0, 0, 0));
             X = UnityEngine.Random.Range(-10, 10);
-            // Quaternion constructor arguments are raw components, not degrees, so 90 here is not
-            // a 90° turn; Quaternion.Euler takes degrees.
-            Instantiate(PicObject(1), new Vector3(X, 1.7f, -35.8f), new Quaternion(0, 90, 0, 0));
+            // Quaternion.Euler takes degrees; Quaternion constructor arguments are raw components.
+            Instantiate(PicObject(1), new Vector3(X, 1.7f, -35.8f), Quaternion.Euler(0, 90, 0));
             X = UnityEngine.Random.Range(-10, 10);
             // Y is never assigned before this point in stage 1, so it is the field default 0
             // unless an earlier Start on this instance set it.
-            Instantiate(PicObject(1), new Vector3(X, 2.2f, -21), new Quaternion(0, Y, 0, 0));
+            Instantiate(PicObject(1), new Vector3(X, 2.2f, -21), Quaternion.Euler(0, Y, 0));
             X = UnityEngine.Random.Range(-10, 10);
-            Instantiate(PicObject(1), new Vector3(X, 3, -4), new Quaternion(0, 40, 0, 0));
+            Instantiate(PicObject(1), new Vector3(X, 3, -4), Quaternion.Euler(0, 40, 0));
             X = UnityEngine.Random.Range(-10, 10);
             Instantiate(Torch, new Vector3(X, -0.8f, -6.3f), new Quaternion(0, 0, 0, 0));
             X = UnityEngine.Random.Range(-10, 10);
@@ -69,7 +68,7 @@ public class ObjectRespawn : MonoBehaviour
         if (GameStat.mainQuest[0] == 10)
         {
             Instantiate(ChestFWA, new Vector3(0, 0.34f, -19.7f), new Quaternion(0, 0, 0, 0));
-            Instantiate(Objects[1], new Vector3(9.88f, 0.38f, -12.78f), new Quaternion(0, -36, 0, 0));
+            Instantiate(Objects[1], new Vector3(9.88f, 0.38f, -12.78f), Quaternion.Euler(0, -36, 0));
             // Y still holds whatever it had before stage 10 began, because the first random Y is
             // drawn on the next line.
             Instantiate(Objects[1], new Vector3(-8.82f, Y, -8.79f), Quaternion.Euler(0, -13.8f, 0));

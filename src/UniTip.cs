@@ -62,9 +62,9 @@ if (GameStat.MenState == ShowIfMenState && ShowIfAPState == Stat.AP1 && ShowIfTi
     {
     TipShown = true;
     }
-    // The timer counts down only while the tip is drawn, and OnGUI can run more than once per
-    // frame.
-    TipTimer-=0.3f*Time.deltaTime;
+    // The timer counts down only while the tip is drawn, once a frame in the repaint, since OnGUI
+    // can run more than once per frame.
+    if (Event.current.type == EventType.Repaint) TipTimer-=0.3f*Time.deltaTime;
 }
 
 if (ShowIfTipState != 0 && ShowIfTipState == Stat.TS)
@@ -74,7 +74,7 @@ if (ShowIfTipState != 0 && ShowIfTipState == Stat.TS)
     {
     TipShown = true;
     }
-    TipTimer-=0.3f*Time.deltaTime;
+    if (Event.current.type == EventType.Repaint) TipTimer-=0.3f*Time.deltaTime;
 }
 
 

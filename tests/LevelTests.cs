@@ -197,6 +197,7 @@ public class LevelTests
         for (int i = 0; i < 10; i++) icons.ConsProj[i] = Scene.Go("Icon" + i, Vector3.zero);
         Play(cannon);
         Assert.True(icons.ConsProj[5].activeSelf);
+        int smoke = Effects.CurrentCannShots;
         Host.Press("space");
         Host.Step();
         Host.Press("space");
@@ -210,6 +211,7 @@ public class LevelTests
         Assert.Equal(0f, v.x, 2);
         Assert.Equal(1, GameObject.Find("Recoil").GetComponent<Animation>().plays);
         Assert.True(GameObject.Find("Sounds").GetComponent<AudioSource>().isPlaying);
+        Assert.True(Vector3.Distance(GameObject.Find("Muzzle").transform.forward, Effects.CratedCannShots[smoke].transform.forward) < 0.01f);
         Host.Step(80);
         Host.Press("space");
         Host.Step();
@@ -338,6 +340,12 @@ public class LevelTests
         Assert.Equal(131, IGI.MessN);
         Assert.False(mine.activeSelf);
         Assert.Equal(1, IGI.cObjHit);
+
+        Scene.Fresh();
+        Scene.Build(() => (barrel = Scene.Go("Falling barrel", Vector3.zero, typeof(BombHit))).GetComponent<BombHit>().ItsAFallingBarrel = true);
+        Host.Step(20);
+        Assert.True(barrel.activeSelf);
+        Scene.NoErrors();
     }
 
     // B7
