@@ -18,7 +18,7 @@ namespace UnityEngine
         public GUIStyleState normal = new GUIStyleState();
     }
 
-    public enum EventType { Layout, Repaint }
+    public enum EventType { Repaint }
 
     /// <summary>The GUI event that an OnGUI pass handles; the stand-in's one pass a frame is the repaint.</summary>
     public class Event
