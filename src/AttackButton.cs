@@ -33,8 +33,6 @@ public class AttackButton : MonoBehaviour
 		
     public virtual void OnGUI()
     {
-    	bool True=true;
-    	
     	if (UMStats.Paused==false && UMStats.CutSc==false && UMStats.CustomPause==false )if (WItem.ItemInRightHand!=0)
      	{
      		GetItemID=WItem.ItemInRightHand;
@@ -48,7 +46,7 @@ public class AttackButton : MonoBehaviour
 			if (Player!=null) {
 				// Only the attack request is set here; the player reference is looked up but only
 				// used to skip the request when no player exists.
-				if (Connector.PlayerCanAttack==True) Connector.PlayerAttack=10f;
+				if (Connector.PlayerCanAttack==true) Connector.PlayerAttack=10f;
 			}
 		
 		}

@@ -66,13 +66,12 @@ public class BombHit : MonoBehaviour {
 
     public virtual void OnCollisionEnter(Collision collision)
     {
-        bool SH = true;
         // Every hit object gets a Damage message; DontRequireReceiver stops errors on objects
         // without a handler.
         collision.gameObject.SendMessage("Damage", SendMessageOptions.DontRequireReceiver);
 		
 		
-        if (ItsABomb == SH)
+        if (ItsABomb == true)
         {
             if ((expl == false) && (collision.gameObject.tag == "Target"))
             {
@@ -126,7 +125,7 @@ public class BombHit : MonoBehaviour {
             }
         }
 
-        if (ItsABlock == SH)
+        if (ItsABlock == true)
         {
             if ((splash == false) && (collision.gameObject.tag == "Water"))
             {
@@ -136,7 +135,7 @@ public class BombHit : MonoBehaviour {
         }
 	
 		
-        if (ItsAGBall == SH)
+        if (ItsAGBall == true)
         {
             if ((expl == false) && (collision.gameObject.tag == "Explisive"))
             {

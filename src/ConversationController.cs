@@ -52,8 +52,6 @@ public class ConversationController : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool True=true;
-		
 		// UncheckPause records that this class set the pause, so it only clears a CustomPause it
 		// caused.
 		if(ConversationState!=0 && ConversationState!=ActionConvState)
@@ -62,7 +60,7 @@ public class ConversationController : MonoBehaviour
 			UncheckPause=true;
 		}
 		else 	
-		if (UncheckPause==True)
+		if (UncheckPause==true)
 		{
 			UMStats.CustomPause=false;
 			UncheckPause=false;

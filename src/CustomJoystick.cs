@@ -53,7 +53,6 @@ public class CustomJoystick : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool True=true;
 		StickR = new Rect(StickVector.x, StickVector.y, Screen.height*JoystickSize/4,Screen.height*JoystickSize/4);
 		if (Player==null)if (PlayerScanTimer!=0) PlayerScanTimer--;else
 		{
@@ -112,7 +111,7 @@ public class CustomJoystick : MonoBehaviour
 							Connector.JoyInputX=0;
 							Connector.JoyInputY=0;
 						}
-						if (RightJoy==True) {
+						if (RightJoy==true) {
 							Connector.JoyInputRX=0;
 							Connector.JoyInputRY=0;
 						}

@@ -73,8 +73,6 @@ public class FadeIn : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool LevelBeginTrue = true;
-
 		if (!FadeIn.LevelBegin)
 		{
 			// Uses fixedDeltaTime, so the delay counts frames rather than real time: at 0.02 it
@@ -112,7 +110,7 @@ public class FadeIn : MonoBehaviour
 			UMStats.CustomPause = false;
 		}
 		
-		if (FadeIn.LevelBegin == LevelBeginTrue)
+		if (FadeIn.LevelBegin == true)
 		{
 			if (FadeIn.Target < FadeIn.alpha)
 			{
@@ -149,8 +147,6 @@ public class FadeIn : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		bool LevelEndTrue = true;
-		
 		// Very low depth draws this over all other GUI.
 		GUI.depth = -1000;
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, FadeIn.alpha);
@@ -159,7 +155,7 @@ public class FadeIn : MonoBehaviour
 		GUI.Label(CentralTextR, CentralText, UMStats.SWLO);
 		GUI.Label(UpperHeadR, UpperHead, UMStats.IMG);
 		
-		if (FadeIn.LevelEnd == LevelEndTrue)
+		if (FadeIn.LevelEnd == true)
 		{
 			DownButton = UMLang.Continue;
 			

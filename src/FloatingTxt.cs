@@ -43,9 +43,7 @@ public class FloatingTxt : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		bool OnLookTrue = true;
-		
-		if (OnLook == OnLookTrue)
+		if (OnLook == true)
 		{
 			// Language 0 shows English, 1 Russian; any other value draws nothing.
 			if (GameStat.Lang == 0)

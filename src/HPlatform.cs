@@ -172,7 +172,6 @@ public class HPlatform : MonoBehaviour
 	public void Damage()
 	{
 		// Adds score and can set a respawn flag; the object is not destroyed here.
-		bool a=true;
 		//v1.4 Respawn addition
 		if(RespawnedBy==1)Respawn.resp=true;
 		if(RespawnedBy==2)Respawn.resp_1=true;
@@ -180,7 +179,7 @@ public class HPlatform : MonoBehaviour
 		
 		
 		Val.CurLvlScore+=PointsOnDestruction;
-		if(TargetAndReload==a){Val.BalHit++;Player.GetComponent<CannonShooting>().AmmoByTypes[Val.EqippedCann]
+		if(TargetAndReload==true){Val.BalHit++;Player.GetComponent<CannonShooting>().AmmoByTypes[Val.EqippedCann]
 			=Player.GetComponent<CannonShooting>().AmmoByTypes[Val.EqippedCann]+1;}
 	}
 }

@@ -310,8 +310,6 @@ public class IGI:UnityEngine.MonoBehaviour
 	
 	public virtual void  OnGUI()
 	{
-		System.Boolean a = true;
-
 		// textT counts OnGUI calls, not seconds. ShowMessege sets it to 600, and OnGUI runs
 		// several times per frame, so the real duration depends on how many GUI events arrive.
 		if (textT != 0)

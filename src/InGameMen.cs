@@ -63,9 +63,7 @@ public class InGameMen : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		bool ShowingTrue = true;
-		
-		if (InGameMen.Showing == ShowingTrue)
+		if (InGameMen.Showing == true)
 		{
 			// With HP at zero or below, the death layout replaces the pause menu; it has no
 			// continue or save.
@@ -83,7 +81,7 @@ public class InGameMen : MonoBehaviour
 					TimeC.PauseC();
 				}
 				
-				if (InGameSaveOption == ShowingTrue && GUI.Button(SaveGameR, UMLang.SaveGame, MenGUI))
+				if (InGameSaveOption == true && GUI.Button(SaveGameR, UMLang.SaveGame, MenGUI))
 				{
 					// Saved before unpausing, so the game state does not change during the save.
 					UMSaveLoad.SavePlayer();

@@ -74,10 +74,7 @@ public virtual void Update ()
 
 public virtual void OnGUI () 
 {
-bool  a;
-a = true;
-
-if (ShowTime == a)     GUILayout.Label("" + CurHours + ":"+ CurMins+ "");
+if (ShowTime == true)     GUILayout.Label("" + CurHours + ":"+ CurMins+ "");
 
 
 

@@ -250,7 +250,6 @@ public class Main_Interface : MonoBehaviour
     }
     public virtual void OnGUI()
     {
-        bool f = true;
         // State 100 opens the store page once and returns to the top menu, so the link is not
         // reopened on every OnGUI pass.
         if (GameStat.MenState == 100)
@@ -464,7 +463,7 @@ public class Main_Interface : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width * 0.8f, Screen.height * 0.4f, Val.BBS * 2, Val.BBS * 2), string.Empty, arrow_r)) GameStat.MenState = 43;
             if (GameStat.TargPlatform == 3) highMod = 0.2f; else highMod = 0f;
             if (GUI.Button(new Rect(Screen.width * 0.19f, Screen.height * highMod, yadroSize * 4, yadroSize * 1.1f), EnC + string.Empty, Logo_o)) { }
-            if (Instacl[0] == f)
+            if (Instacl[0] == true)
             {
                 MagazCurOb = (GameObject)Instantiate(EnfC, Magaz.transform.position, Magaz.transform.rotation);
                 MagazCurOb.transform.parent = Magaz.transform;
@@ -485,13 +484,13 @@ public class Main_Interface : MonoBehaviour
             if (Val.CanT == 0) if (GUI.Button(new Rect(Screen.width * 0.19f, Screen.height * highMod, yadroSize * 4, yadroSize * 1.1f), Unicorn + string.Empty, Logo_o)) { }
             if (Val.CanT > 0) if (GUI.Button(new Rect(Screen.width * 0.19f, Screen.height * highMod, yadroSize * 4, yadroSize * 1.1f), Val.ucannt + string.Empty, Logo_o)) { }
             // The preview is the small model until CanT > 0 and the large one after.
-            if (Instacl[1] == f && Val.CanT == 0)
+            if (Instacl[1] == true && Val.CanT == 0)
             {
                 MagazCurOb = (GameObject)Instantiate(UnicornO, Magaz.transform.position, Magaz.transform.rotation);
                 MagazCurOb.transform.parent = Magaz.transform;
                 Instacl[1] = false;
             }
-            if (Instacl[1] == f && Val.CanT > 0)
+            if (Instacl[1] == true && Val.CanT > 0)
             {
                 MagazCurOb = (GameObject)Instantiate(UnicornLarge, Magaz.transform.position, Magaz.transform.rotation);
                 MagazCurOb.transform.parent = Magaz.transform;
@@ -521,7 +520,7 @@ public class Main_Interface : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width * 0.8f, Screen.height * 0.4f, Val.BBS * 2, Val.BBS * 2), string.Empty, arrow_r)) GameStat.MenState = 45;
             if (GUI.Button(new Rect(Screen.width * 0.19f, Screen.height * highMod, yadroSize * 4, yadroSize * 1.1f), Val.CulTxt + string.Empty, Logo_o)) { }
 
-            if (Instacl[2] == f)
+            if (Instacl[2] == true)
             {
                 MagazCurOb = (GameObject)Instantiate(CulO, Magaz.transform.position, Magaz.transform.rotation);
                 MagazCurOb.transform.parent = Magaz.transform;
@@ -574,7 +573,7 @@ public class Main_Interface : MonoBehaviour
             if (Val.Ammo == 5) if (GUI.Button(UpgButton, Own + string.Empty, clean)) { }
         }
         // This shows the loading label once LoadLevel has set the loading flag.
-        if (loading == f) if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0.4f, yadroSize * 2, yadroSize * 0.5f), LoadingT + string.Empty, Loading)) { }
+        if (loading == true) if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0.4f, yadroSize * 2, yadroSize * 0.5f), LoadingT + string.Empty, Loading)) { }
         if (GameStat.MenState == 501)
         {
             if (GUI.Button(new Rect(Screen.width * 0.2f, Screen.height * 0.2f, Screen.width * 0.6f, Screen.height * 0.6f), HelpMess1 + string.Empty, Board)) GameStat.MenState = 42;

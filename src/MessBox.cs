@@ -69,14 +69,12 @@ public class MessBox : MonoBehaviour
         
         public virtual void ShowMessBox()
         {
-		bool TwoOptionsTrue = true;
-		
-		if (TwoOptions != TwoOptionsTrue)
+		if (TwoOptions != true)
 		{
 			UMMessageLine.ShowMsgBox(MString);
 		}
 		
-		if (TwoOptions == TwoOptionsTrue)
+		if (TwoOptions == true)
 		{
 			UMMessageLine.ShowOptBox(MString);
 			

@@ -76,7 +76,6 @@ public class Monster : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        bool Zomb = true;
         MonsterObj = gameObject;
         MonsterObjT = MonsterObj.transform;
         animator = (Animator)MonsterObj.GetComponent(typeof(Animator));
@@ -102,7 +101,7 @@ public class Monster : MonoBehaviour
         if (Behavior == Beh.Agressive) AnimSet("Agro", true);
         // Zombie setup reads the Animator and the AudioSource, so it must run after they are
         // fetched above.
-        if (Zombie == Zomb) ZombieInit();
+        if (Zombie == true) ZombieInit();
         AnimSet("Attack", false);
 
         ScanO = new GameObject("ScanObject");
@@ -399,7 +398,6 @@ public class Monster : MonoBehaviour
 
     public virtual void FindClosestWayPoint()
     {
-        bool Escaping = true;
         AdvWay = GameObject.FindGameObjectsWithTag("AdvansedWaypoint");
 
         if (AdvWay.Length > 0)
@@ -419,7 +417,7 @@ public class Monster : MonoBehaviour
                 else
                 {
                     
-                    if (((AdvansedWaypoint)AdvWay[i].GetComponent(typeof(AdvansedWaypoint))).EscapePoint==Escaping) ClosestAdvWay = AdvWay[i];
+                    if (((AdvansedWaypoint)AdvWay[i].GetComponent(typeof(AdvansedWaypoint))).EscapePoint==true) ClosestAdvWay = AdvWay[i];
                 }
             }
 
@@ -439,8 +437,7 @@ public class Monster : MonoBehaviour
     {
         // Adds to the kill counter on each call for a dead monster, so repeated calls count it
         // again.
-        bool Dead = true;
-        if (IsDead == Dead) Connector.MonsterKilled += 1;
+        if (IsDead == true) Connector.MonsterKilled += 1;
     }
 
     public virtual float MonsterHPCheck()
@@ -450,10 +447,9 @@ public class Monster : MonoBehaviour
 
     public virtual int GetStat(int Mode)
     {
-        bool Followed = true;
         if (Mode == 1)
         {
-            if (FolPlayer == Followed) return 1;
+            if (FolPlayer == true) return 1;
             else return 0;
         }
         else return 0;
@@ -511,10 +507,9 @@ public class Monster : MonoBehaviour
 
     public virtual void StartAlarm(int ModeA)
     {
-        bool Busy = true;
         if (ModeA == 1)
         {
-            if (DoingSomething == Busy)
+            if (DoingSomething == true)
             {
                 DoingSomething = false;
                 // Interrupting the eating pose holds the monster still for about two seconds
@@ -544,7 +539,6 @@ public class Monster : MonoBehaviour
 
     public virtual void WaypointPatroling()
     {
-        bool Walk = true;
         WayDist = Vector3.Distance(CurrentWaypointT.position, MonsterObjP);
 
         // MonsterChill is a 2 second pause at each waypoint before the next one given by WID is
@@ -560,7 +554,7 @@ public class Monster : MonoBehaviour
                 if (Zombie == false) curSpeed = MonsterSpeed;
                 else curSpeed = ZombieSpeed;
                 // Walking patrols at half speed, e.g. 2 for MonsterSpeed 4.
-                if (Walking == Walk) curSpeed = curSpeed * 0.5f;
+                if (Walking == true) curSpeed = curSpeed * 0.5f;
             }
             else
             {
@@ -634,9 +628,8 @@ public class Monster : MonoBehaviour
 
     public virtual void MovingToPlayer()
     {
-        bool Busy = true;
         MonsterObjT.LookAt(new Vector3(PlayerObjP.x, MonsterObjP.y, PlayerObjP.z));
-        if (Dist > AttackRange * 0.5f && NotBusy == Busy)
+        if (Dist > AttackRange * 0.5f && NotBusy == true)
         {
             if (Zombie == false) curSpeed = MonsterSpeed;
             else curSpeed = ZombieSpeed;

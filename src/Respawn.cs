@@ -76,13 +76,11 @@ public class Respawn : MonoBehaviour
 
     public virtual void Update ()
     {
-        bool dynamic;
-        dynamic = true;
         // Spawning only happens in menu states 10 and 11; flags set at other times wait until
         // then.
         if (((GameStat.MenState == 10) || (GameStat.MenState == 11)))
         {
-            if ((resp == dynamic))
+            if ((resp == true))
             {
                 // Clears the flag before spawning so each request gives exactly one object.
                 resp = false;
@@ -94,7 +92,7 @@ public class Respawn : MonoBehaviour
                 // again.
                 LastResp.SendMessage("InitResp", 1, SendMessageOptions.DontRequireReceiver);
             }
-            if ((resp_1 == dynamic))
+            if ((resp_1 == true))
             {
                 resp_1 = false;
                 rX_1 = UnityEngine.Random.Range(MinRandomX_1, MaxRandomX_1);
@@ -123,7 +121,7 @@ public class Respawn : MonoBehaviour
                     MaxRandomXS = -45f;
                 }
             }
-            if ((resp_static == dynamic))
+            if ((resp_static == true))
             {
                 resp_static = false;
                 rXS = UnityEngine.Random.Range(MinRandomXS, MaxRandomXS);

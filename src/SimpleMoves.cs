@@ -44,8 +44,6 @@ public class SimpleMoves : MonoBehaviour
     /// </summary>
     public virtual void Start ()
     {
-        bool dynamic;
-        dynamic = true;
         Player = GameObject.Find("FF");
         ThisObject = gameObject;
         if ((GameStat.mainQuest[0] == 102))
@@ -66,11 +64,11 @@ public class SimpleMoves : MonoBehaviour
         {
             ObjectMoveTo = GameObject.FindWithTag("LevelTarget");
         }
-        if (((GameStat.mainQuest[0] == 105) && (ThisIsPlatform == dynamic)))
+        if (((GameStat.mainQuest[0] == 105) && (ThisIsPlatform == true)))
         {
             ObjectMoveTo = GameObject.Find("WayPoint_1");
         }
-        if (((GameStat.mainQuest[0] == 105) && (ThisIsBallon == dynamic)))
+        if (((GameStat.mainQuest[0] == 105) && (ThisIsBallon == true)))
         {
             ObjectMoveTo = GameObject.Find("WayPoint_2");
         }
@@ -82,8 +80,6 @@ public class SimpleMoves : MonoBehaviour
 
     public virtual void Update ()
     {
-        bool dynamic;
-        dynamic = true;
         // Once the vital object is turned off, it waits one second, then fires the respawn
         // request, hides this object and explodes.
         if (((VitalObject != null) && (!VitalObject.active)))
@@ -99,7 +95,7 @@ public class SimpleMoves : MonoBehaviour
                 hitTimer -= 1 * Time.deltaTime;
             }
         }
-        if ((RotateAround == dynamic))
+        if ((RotateAround == true))
         {
             // Unlike the RotateAround component, this step is per frame and not scaled by time, so
             // the orbit speed depends on frame rate.
@@ -113,11 +109,11 @@ public class SimpleMoves : MonoBehaviour
                 transform.RotateAround(new Vector3(0f, 0.34f, -19.7f), Vector3.up, RotateAroundSpeed);
             }
         }
-        if ((Rotate == dynamic))
+        if ((Rotate == true))
         {
             transform.Rotate(Vector3.up, RotateSpeed * Time.deltaTime);
         }
-        if ((Floating == dynamic))
+        if ((Floating == true))
         {
             // Frame counter: with FloatingAltude 400 it reloads 800, so 400 frames one way and 399
             // back, pausing one frame at 400.
@@ -140,7 +136,7 @@ public class SimpleMoves : MonoBehaviour
         }
         // The float modes share floatTimer, so turning on more than one makes the counter run down
         // faster.
-        if ((FloatingAltrenative == dynamic))
+        if ((FloatingAltrenative == true))
         {
             if ((floatTimer == 0))
             {
@@ -159,7 +155,7 @@ public class SimpleMoves : MonoBehaviour
                 transform.Translate(Vector3.down * FloatingSpeed * Time.deltaTime);
             }
         }
-        if ((FloatingLeftRight == dynamic))
+        if ((FloatingLeftRight == true))
         {
             if ((floatTimer == 0))
             {
@@ -184,7 +180,7 @@ public class SimpleMoves : MonoBehaviour
             // Translate is in own space, where forward is the way LookAt just turned it.
             transform.Translate(Vector3.forward * 6 * Time.deltaTime);
         }
-        if ((ThisIsBallon == dynamic))
+        if ((ThisIsBallon == true))
         {
             // Stage 102 balloons pop once they pass x below -11.5.
             if ((GameStat.mainQuest[0] == 102))
@@ -211,7 +207,7 @@ public class SimpleMoves : MonoBehaviour
             }
         }
         // Stage 105 platforms vanish past z 0 and ask the main spawner for a replacement.
-        if (((ThisIsPlatform == dynamic) && (GameStat.mainQuest[0] == 105)))
+        if (((ThisIsPlatform == true) && (GameStat.mainQuest[0] == 105)))
         {
             if ((gameObject.transform.position.z <= 0))
             {

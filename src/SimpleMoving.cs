@@ -31,8 +31,6 @@ PlayerT = Player.transform;
 	
 // Update is called once per frame
 public virtual void Update () {
-bool b;
-b = true;
 // FlyAround needs ObjectToRotateAround, otherwise OTRAT is null and this throws.
 if (Move == Motion.FlyAround) ThisTransform.RotateAround (OTRAT.position, Vector3.up, RotateAroundSpeed * Time.deltaTime);
 // Lerp toward a moving start covers the same fraction of the remaining gap each frame, so it slows
@@ -40,7 +38,7 @@ if (Move == Motion.FlyAround) ThisTransform.RotateAround (OTRAT.position, Vector
 if (Move == Motion.Popup) ThisTransform.position = Vector3.Lerp (ThisTransform.position, InitT, RotateAroundSpeed * Time.deltaTime);
 if (Move == Motion.Rotation) ThisTransform.Rotate (Vector3.forward * StartRotTime * Time.deltaTime);
 if (Move == Motion.LookAtPlayer) ThisTransform.LookAt (PlayerT);
-if (On == b && Move == Motion.Rotation) {
+if (On == true && Move == Motion.Rotation) {
 // Spin ramps up or down by 10 degrees per second each second rather than jumping, and may go
 // slightly past the target.
 if (StartRotTime < RotateAroundSpeed) StartRotTime += 10 * Time.deltaTime;
@@ -52,10 +50,8 @@ if (CollDown != 0) CollDown--;
 }
 
 public virtual void Trigger() {
-	bool b;
-	b = true;
 	if (CollDown == 0) {
-		if (On == b) {
+		if (On == true) {
 			On = false;
 		} else On = true;
 		// Blocks toggling for 100 frames, so repeated triggers within that time are ignored.

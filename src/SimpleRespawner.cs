@@ -35,9 +35,7 @@ public class SimpleRespawner : MonoBehaviour
 
     public virtual void Update ()
     {
-        bool dynamic;
-        dynamic = true;
-        if ((Respawn == dynamic))
+        if ((Respawn == true))
         {
             if ((Timer <= 0))
             {

@@ -272,7 +272,6 @@ public class UMHar  : MonoBehaviour
 	/// used. UseItem true always uses up item slot 20.
 	/// </summary>
 	public static void Heal(float Restore, bool UseItem){
-	bool Yeah = true;
 	ToHeal = PlayerHP + Restore;
 	// Example: HP 90, max 100, Restore 25 gives ToHeal 115, so HP is set to 100. The message still
 	// shows "+ 25".
@@ -283,7 +282,7 @@ public class UMHar  : MonoBehaviour
 			PlayerHP =  PlayerMaxHP;
 		}
 		UMMessageLine.ShowMsg(UMLang.Health+" + "+Restore );
-		if(UseItem == Yeah){
+		if(UseItem == true){
 		UMItems.Item[20] -=1;
 	}
 	}else{

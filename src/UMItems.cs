@@ -62,8 +62,7 @@ if (Item.Length <= InventorySize) System.Array.Resize(ref Item, InventorySize +1
 /// </summary>
 virtual public void  Update (){
 
-bool YyyyS= true;
-if(UMStats.ResetItems == YyyyS){
+if(UMStats.ResetItems == true){
 	ResetItems();
 	UMStats.ResetItems = false;
 	}
@@ -162,9 +161,8 @@ VisitedLocations[Counter] = 0;
 	/// keep the previous ItemName, so the message may show a stale name.
 	/// </summary>
 	public static void GiveItem(int NOfItems, int ItemID){
-		bool yyyes = true;
 		Item[ItemID] += NOfItems;
-		if(Connector.MessLineCon == yyyes){
+		if(Connector.MessLineCon == true){
 		if(ItemID==20){
 			ItemName = UMLang.Food;
 			}

@@ -198,9 +198,8 @@ public class UMLang  : MonoBehaviour
 	[System.NonSerialized]
 	public static string MainObj1 = "";
 	public virtual void Awake (){
-bool Crutch = true;
 		Debug.Log(Application.systemLanguage);
-		if(Auto == Crutch){
+		if(Auto == true){
 			if(Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian){
 				GameStat.Lang = 1;
 			}
