@@ -36,13 +36,13 @@ public class AttackButton : MonoBehaviour
     	if (UMStats.Paused==false && UMStats.CutSc==false && UMStats.CustomPause==false )if (WItem.ItemInRightHand!=0)
      	{
      		GetItemID=WItem.ItemInRightHand;
-  		GUI.DrawTexture(ButonPosition, (Texture)ButtonBase);
+  		GUI.DrawTexture(ButonPosition, ButtonBase);
 		// IP is indexed by the item id, so ids must be within its length.
-		if (UMItems.IP[GetItemID]!=null) GUI.DrawTexture(ButonPosition, (Texture)UMItems.IP[GetItemID]);
+		if (UMItems.IP[GetItemID]!=null) GUI.DrawTexture(ButonPosition, UMItems.IP[GetItemID]);
 		
 		// The empty GUIStyle makes the button an invisible hit area over the drawn textures.
 		if (GUI.Button(ButonPosition, string.Empty, NullGUI)) {
-			if (Player==null)Player = GameObject.FindWithTag("Player") as GameObject;
+			if (Player==null)Player = GameObject.FindWithTag("Player");
 			if (Player!=null) {
 				// Only the attack request is set here; the player reference is looked up but only
 				// used to skip the request when no player exists.

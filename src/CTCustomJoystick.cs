@@ -171,13 +171,13 @@ public class CTCustomJoystick : MonoBehaviour
 		if(GameStat.MenState==10 || GameStat.MenState==11)
 		if (Time.timeScale != 0 && !UMStats.CutSc && !UMStats.CustomPause)
 			{
-			GUI.DrawTexture(JoystickBaseR,(Texture)JoystickBase);
+			GUI.DrawTexture(JoystickBaseR,JoystickBase);
 
 				if(StickTexture==null)
-				GUI.DrawTexture(StickR,(Texture)JoystickBase);
+				GUI.DrawTexture(StickR,JoystickBase);
 
 				else
-				GUI.DrawTexture(StickR,(Texture)StickTexture);
+				GUI.DrawTexture(StickR,StickTexture);
 			}
 	}
 	

@@ -70,12 +70,12 @@ public class CannonShooting : MonoBehaviour
 		// later MainAmmo change does not refill the pool.
 		while (1!=0)
 		{
-			UsingProj[Count]=Instantiate (ProjObject[MainAmmo],new Vector3(0,0,0),new Quaternion(0,0,0,0))as GameObject;
+			UsingProj[Count]=Instantiate (ProjObject[MainAmmo],new Vector3(0,0,0),new Quaternion(0,0,0,0));
 		    UsingProj[Count].SetActive(false);
 			if(Count==0) break;else Count--;
 		}
 		
-		AltUsingProj=Instantiate (ProjAlt,new Vector3(0,0,0),new Quaternion(0,0,0,0))as GameObject;
+		AltUsingProj=Instantiate (ProjAlt,new Vector3(0,0,0),new Quaternion(0,0,0,0));
 		AltUsingProj.SetActive(false);
 		
 		

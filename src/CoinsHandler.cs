@@ -75,7 +75,7 @@ public class CoinsHandler : MonoBehaviour
     CoinsTotal[3] = (int)PlayerPrefs.GetFloat("CoinsTotalB");
     
     // Item keys run from Item_0 to Item_49, one per array slot.
-    CountItem = ((Array)Item).Length-1;
+    CountItem = Item.Length-1;
     while (CountItem != -1)
     {
     Item[CountItem] = (int)PlayerPrefs.GetFloat((RuntimeServices.op_Addition("Item_", CountItem)));
@@ -235,7 +235,7 @@ public class CoinsHandler : MonoBehaviour
     public static void ResetAll()
     {
     // All ten coin slots are zeroed, but SaveCoins only writes types 0 to 3.
-    Count = ((Array)CoinsTotal).Length-1;
+    Count = CoinsTotal.Length-1;
      while (Count != -1)
     {
     CoinsTotal[Count] = 0;
@@ -243,7 +243,7 @@ public class CoinsHandler : MonoBehaviour
     Count--;
     }
     
-    CountItem = ((Array)Item).Length-1;
+    CountItem = Item.Length-1;
     while (CountItem != -1)
     {
     Item[CountItem] = 0;        
@@ -351,7 +351,7 @@ public class CoinsHandler : MonoBehaviour
     object r = null;
     if (Val > 100000)
     {
-        Val = (int)(Val / 1000);
+        Val = Val / 1000;
         ZeroCutterReturn = RuntimeServices.op_Addition(Val, "k");
         r = ZeroCutterReturn;
     }

@@ -127,13 +127,13 @@ public class Connector : MonoBehaviour
 		if (Connector.PressedItemInInventory == 20)
 		{
 			Connector.PressedItemInInventory = 0;
-			UMHar.Heal((float)25, 20);
+			UMHar.Heal(25, 20);
 		}
 		
 		if (Connector.PressedItemInInventory == 21)
 		{
 			Connector.PressedItemInInventory = 0;
-			UMHar.Heal((float)50, 21);
+			UMHar.Heal(50, 21);
 		}
 		
 		if (Connector.PressedItemInInventory == 22)
@@ -156,7 +156,7 @@ public class Connector : MonoBehaviour
 		{
 			// Spawned at the origin, then moved by the warp controller; if the prefab is unset,
 			// Player keeps its previous value.
-			Connector.Player = UnityEngine.Object.Instantiate(PlayerPrefab, new Vector3((float)0, (float)0, (float)0), Quaternion.identity);
+			Connector.Player = UnityEngine.Object.Instantiate(PlayerPrefab, new Vector3(0, 0, 0), Quaternion.identity);
 			Connector.CahrCont = (CharacterController)Player.GetComponent(typeof(CharacterController));
 		}
 		

@@ -42,12 +42,12 @@ public class ConversationController : MonoBehaviour
 		LocalSmallText = UMStats.SWLO;
 		LocalSmallText.alignment = TextAnchor.MiddleLeft;
 		
-		FontRect = new Rect((float)(Screen.width*0), Screen.height*0.7f, (float)(Screen.width*1), Screen.height*0.3f);	
-		PortraitR = new Rect((float)(Screen.width-Screen.height*0.3f), Screen.height*0.4f, (float)(Screen.height*0.3f), Screen.height*0.6f);	
-		TextR = new Rect((float)(Screen.width*0.05f), Screen.height*0.7f, Screen.width*0.7f,Screen.height*0.1f);		
-		ButtonRect[0] = new Rect((float)(Screen.width*0.05f), Screen.height*0.79f, Screen.width*0.45f,Screen.height*0.1f);
-		ButtonRect[1] = new Rect((float)(Screen.width*0.05f), Screen.height*0.86f, Screen.width*0.45f,Screen.height*0.1f);
-		ButtonRect[2] = new Rect((float)(Screen.width*0.5f), Screen.height*0.79f, Screen.width*0.45f,Screen.height*0.1f);
+		FontRect = new Rect(Screen.width*0, Screen.height*0.7f, Screen.width*1, Screen.height*0.3f);	
+		PortraitR = new Rect(Screen.width-Screen.height*0.3f, Screen.height*0.4f, Screen.height*0.3f, Screen.height*0.6f);	
+		TextR = new Rect(Screen.width*0.05f, Screen.height*0.7f, Screen.width*0.7f,Screen.height*0.1f);		
+		ButtonRect[0] = new Rect(Screen.width*0.05f, Screen.height*0.79f, Screen.width*0.45f,Screen.height*0.1f);
+		ButtonRect[1] = new Rect(Screen.width*0.05f, Screen.height*0.86f, Screen.width*0.45f,Screen.height*0.1f);
+		ButtonRect[2] = new Rect(Screen.width*0.5f, Screen.height*0.79f, Screen.width*0.45f,Screen.height*0.1f);
 	}
 
 	public virtual void Update ()
@@ -71,8 +71,8 @@ public class ConversationController : MonoBehaviour
     {
     if (ConversationState!=0)
     {
-    GUI.DrawTexture(FontRect, (Texture)Ramk);
-    if (Portrait!=null)GUI.DrawTexture(PortraitR, (Texture)Portrait);
+    GUI.DrawTexture(FontRect, Ramk);
+    if (Portrait!=null)GUI.DrawTexture(PortraitR, Portrait);
 	GUI.Label(TextR, TextM, LocalSmallText);
 	
 	// Choosing an answer jumps to the state stored in ResB1 or ResB2; a result of 0 closes the

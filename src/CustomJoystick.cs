@@ -37,12 +37,12 @@ public class CustomJoystick : MonoBehaviour
 	public virtual void Awake ()
 	{
 			if (RightJoy==false) {
-				JoystickBaseR = new Rect((float)(Screen.width*0), Screen.height*0.5f, Screen.height*JoystickSize,Screen.height*JoystickSize);	
+				JoystickBaseR = new Rect(Screen.width*0, Screen.height*0.5f, Screen.height*JoystickSize,Screen.height*JoystickSize);	
 				// Centre of the base square: side is half the screen height, so on a 1080 tall
 				// screen the base is 540 px and the centre sits 270 px in from its corner.
 				JoystickStartPoint=new Vector2(Screen.width*0+(Screen.height*JoystickSize/2), Screen.height*0.5f+(Screen.height*JoystickSize/2));
 			} else {
-				JoystickBaseR = new Rect((float)(Screen.width*0.7f), Screen.height*0.5f, Screen.height*JoystickSize,Screen.height*JoystickSize);	
+				JoystickBaseR = new Rect(Screen.width*0.7f, Screen.height*0.5f, Screen.height*JoystickSize,Screen.height*JoystickSize);	
 				JoystickStartPoint=new Vector2(Screen.width*0.7f+(Screen.height*JoystickSize/2), Screen.height*0.5f+(Screen.height*JoystickSize/2));				
 			}
 			// The knob is a quarter of the base size, so offsetting by an eighth centres it on the
@@ -57,7 +57,7 @@ public class CustomJoystick : MonoBehaviour
 		if (Player==null)if (PlayerScanTimer!=0) PlayerScanTimer--;else
 		{
 			PlayerScanTimer=20;
-			Player = GameObject.FindWithTag("Player") as GameObject;
+			Player = GameObject.FindWithTag("Player");
 		}
 	
 		if (UMStats.Paused==false && UMStats.CutSc==false && UMStats.CustomPause==false ) {
@@ -123,8 +123,8 @@ public class CustomJoystick : MonoBehaviour
     public virtual void OnGUI()
     {
     	if (UMStats.Paused==false && UMStats.CutSc==false && UMStats.CustomPause==false ) {
-    		GUI.DrawTexture(JoystickBaseR, (Texture)JoystickBase);
-    		GUI.DrawTexture(StickR, (Texture)JoystickBase);
+    		GUI.DrawTexture(JoystickBaseR, JoystickBase);
+    		GUI.DrawTexture(StickR, JoystickBase);
     	}
     }
     

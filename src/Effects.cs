@@ -33,11 +33,11 @@ public class Effects : MonoBehaviour {
 		CannShotsCount = CannShots;
 		// Pools are filled from the last index down and each effect is stopped so it stays hidden
 		// until used.
-		while(SplashesCount != 0){CratedSplash[SplashesCount-1] = (GameObject) Instantiate(WaterSplash, Vector3.zero, Quaternion.Euler(-90f,0f,0f)); ((ParticleSystem)  CratedSplash[SplashesCount-1].GetComponent(typeof(ParticleSystem))).Stop();  SplashesCount--;}
+		while(SplashesCount != 0){CratedSplash[SplashesCount-1] = Instantiate(WaterSplash, Vector3.zero, Quaternion.Euler(-90f,0f,0f)); ((ParticleSystem)  CratedSplash[SplashesCount-1].GetComponent(typeof(ParticleSystem))).Stop();  SplashesCount--;}
 		// Explosions and cannon shots start 1000 units up, away from the play area.
-		while(ExplosionsCount != 0){CratedExplosion[ExplosionsCount-1] = (GameObject) Instantiate(ExplosionO, new Vector3(0,1000,0), Quaternion.Euler(-90f,0f,0f)); ((ParticleSystem)  CratedExplosion[ExplosionsCount-1].GetComponent(typeof(ParticleSystem))).Stop();  ExplosionsCount--;}
+		while(ExplosionsCount != 0){CratedExplosion[ExplosionsCount-1] = Instantiate(ExplosionO, new Vector3(0,1000,0), Quaternion.Euler(-90f,0f,0f)); ((ParticleSystem)  CratedExplosion[ExplosionsCount-1].GetComponent(typeof(ParticleSystem))).Stop();  ExplosionsCount--;}
 		ExplosionSound = (AudioSource) gameObject.GetComponent (typeof(AudioSource));
-		while(CannShotsCount != 0){CratedCannShots[CannShotsCount-1] = (GameObject) Instantiate(CannShotsO, new Vector3(0,1000,0), Quaternion.Euler(0,0,0)); ((ParticleSystem)  CratedCannShots[CannShotsCount-1].GetComponent(typeof(ParticleSystem))).Stop();  CannShotsCount--;}
+		while(CannShotsCount != 0){CratedCannShots[CannShotsCount-1] = Instantiate(CannShotsO, new Vector3(0,1000,0), Quaternion.Euler(0,0,0)); ((ParticleSystem)  CratedCannShots[CannShotsCount-1].GetComponent(typeof(ParticleSystem))).Stop();  CannShotsCount--;}
 		// Both sounds use the same AudioSource on this object, so an explosion and a cannon shot
 		// interrupt each other.
 		CannShotsSound = (AudioSource) gameObject.GetComponent (typeof(AudioSource));

@@ -44,12 +44,12 @@ public class FPSControl : MonoBehaviour
 	public virtual void Update ()
 	{		
 		if (Player==null){
-		Player = GameObject.FindWithTag("Player") as GameObject;
+		Player = GameObject.FindWithTag("Player");
 			if (Player!=null)
 			{
 				PlayerT=Player.transform;
 				PlayerCtrl=Player.GetComponent(typeof(CharacterController)) as CharacterController;
-				PlayerCam = GameObject.FindWithTag("MainCamera") as GameObject ;
+				PlayerCam = GameObject.FindWithTag("MainCamera");
 				PlayerCamT=PlayerCam.transform;
 			}
 		}		

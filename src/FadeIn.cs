@@ -63,7 +63,7 @@ public class FadeIn : MonoBehaviour
 		DownButton = String.Empty;
 		UpperHead = String.Empty;
 		FadeIn.UHea = String.Empty;
-		AllScreen = new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height);
+		AllScreen = new Rect(0, 0, Screen.width, Screen.height);
 		CentralTextR = new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.6f, Screen.height * 0.2f);
 		LeftBottomCornerTextR = new Rect(Screen.width * 0.01f, Screen.height * 0.9f, Screen.width * 0.5f, Screen.height * 0.1f);
 		UpperHeadR = new Rect(Screen.width * 0.2f, Screen.height * 0.1f, Screen.width * 0.6f, Screen.height * 0.1f);

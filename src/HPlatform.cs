@@ -84,7 +84,7 @@ public class HPlatform : MonoBehaviour
 		ReloadTimers[a]=5;
 		FogPoint[a].GetComponent<AudioSource>().Play();
 		Rigidbody rocketInstance;
-		rocketInstance = Instantiate (rbody,FogPoint[a].transform.position, FogPoint[a].transform.rotation) as Rigidbody;
+		rocketInstance = Instantiate (rbody,FogPoint[a].transform.position, FogPoint[a].transform.rotation);
 		rocketInstance.velocity=FogPoint[a].transform.TransformDirection(new Vector3(0,0,80));
 		}
 	}

@@ -99,7 +99,7 @@ public class InGameMen : MonoBehaviour
 				if (UMHar.CurrScore > UMHar.TopScore)
 				{
 					UMHar.TopScore = UMHar.CurrScore;
-					PlayerPrefs.SetFloat("TopScore", (float)UMHar.CurrScore);
+					PlayerPrefs.SetFloat("TopScore", UMHar.CurrScore);
 				}
 				
 				GUI.DrawTexture(RamMenR, UMStats.RTe);

@@ -67,11 +67,11 @@ public class MTButtons : MonoBehaviour
     public virtual void OnGUI()
     {
     	if (UMStats.Paused==false && UMStats.CutSc==false && UMStats.CustomPause==false ) {
-    		if (ShowButtons[0]==1)if (ButtonPlaces[0].x!=0 || ButtonPlaces[0].y!=0){GUI.DrawTexture(ButtonsRect[0], (Texture)BasicButtonPic);GUI.DrawTexture(ButtonsRect[0], (Texture)ButtonsPic[0]);}
-    		if (ShowButtons[1]==1)if (ButtonPlaces[1].x!=0 || ButtonPlaces[1].y!=0){GUI.DrawTexture(ButtonsRect[1], (Texture)BasicButtonPic);GUI.DrawTexture(ButtonsRect[1], (Texture)ButtonsPic[1]);}
-    		if (ShowButtons[2]==1)if (ButtonPlaces[2].x!=0 || ButtonPlaces[2].y!=0){GUI.DrawTexture(ButtonsRect[2], (Texture)BasicButtonPic);GUI.DrawTexture(ButtonsRect[2], (Texture)ButtonsPic[2]);}
-    		if (ShowButtons[3]==1)if (ButtonPlaces[3].x!=0 || ButtonPlaces[3].y!=0){GUI.DrawTexture(ButtonsRect[3], (Texture)BasicButtonPic);GUI.DrawTexture(ButtonsRect[3], (Texture)ButtonsPic[3]);}
-    		if (ShowButtons[4]==1)if (ButtonPlaces[4].x!=0 || ButtonPlaces[4].y!=0){GUI.DrawTexture(ButtonsRect[4], (Texture)BasicButtonPic);GUI.DrawTexture(ButtonsRect[4], (Texture)ButtonsPic[4]);}	
+    		if (ShowButtons[0]==1)if (ButtonPlaces[0].x!=0 || ButtonPlaces[0].y!=0){GUI.DrawTexture(ButtonsRect[0], BasicButtonPic);GUI.DrawTexture(ButtonsRect[0], ButtonsPic[0]);}
+    		if (ShowButtons[1]==1)if (ButtonPlaces[1].x!=0 || ButtonPlaces[1].y!=0){GUI.DrawTexture(ButtonsRect[1], BasicButtonPic);GUI.DrawTexture(ButtonsRect[1], ButtonsPic[1]);}
+    		if (ShowButtons[2]==1)if (ButtonPlaces[2].x!=0 || ButtonPlaces[2].y!=0){GUI.DrawTexture(ButtonsRect[2], BasicButtonPic);GUI.DrawTexture(ButtonsRect[2], ButtonsPic[2]);}
+    		if (ShowButtons[3]==1)if (ButtonPlaces[3].x!=0 || ButtonPlaces[3].y!=0){GUI.DrawTexture(ButtonsRect[3], BasicButtonPic);GUI.DrawTexture(ButtonsRect[3], ButtonsPic[3]);}
+    		if (ShowButtons[4]==1)if (ButtonPlaces[4].x!=0 || ButtonPlaces[4].y!=0){GUI.DrawTexture(ButtonsRect[4], BasicButtonPic);GUI.DrawTexture(ButtonsRect[4], ButtonsPic[4]);}	
     	}
     }
     

@@ -195,25 +195,25 @@ public class Main_Interface : MonoBehaviour
                 if (Val.CurrCann == 0)
                 {
                     Instacl[4] = false;
-                    Cannon_inst = (GameObject) Instantiate(Cannon_ng, Cannon_place.transform.position, Cannon_place.transform.rotation);
+                    Cannon_inst = Instantiate(Cannon_ng, Cannon_place.transform.position, Cannon_place.transform.rotation);
                     Cannon_inst.transform.parent = Cannon_place.transform;
                 }
                 if (Val.CurrCann == 1)
                 {
                     Instacl[4] = false;
-                    Cannon_inst = (GameObject) Instantiate(Cannon_ng_1, Cannon_place.transform.position, Cannon_place.transform.rotation);
+                    Cannon_inst = Instantiate(Cannon_ng_1, Cannon_place.transform.position, Cannon_place.transform.rotation);
                     Cannon_inst.transform.parent = Cannon_place.transform;
                 }
                 if (Val.CurrCann == 2)
                 {
                     Instacl[4] = false;
-                    Cannon_inst = (GameObject) Instantiate(Cannon_ng_2, Cannon_place.transform.position, Cannon_place.transform.rotation);
+                    Cannon_inst = Instantiate(Cannon_ng_2, Cannon_place.transform.position, Cannon_place.transform.rotation);
                     Cannon_inst.transform.parent = Cannon_place.transform;
                 }
                 if (Val.CurrCann == 3)
                 {
                     Instacl[4] = false;
-                    Cannon_inst = (GameObject) Instantiate(Cannon_ng_3, Cannon_place.transform.position, Cannon_place.transform.rotation);
+                    Cannon_inst = Instantiate(Cannon_ng_3, Cannon_place.transform.position, Cannon_place.transform.rotation);
                     Cannon_inst.transform.parent = Cannon_place.transform;
                 }
             }
@@ -465,7 +465,7 @@ public class Main_Interface : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width * 0.19f, Screen.height * highMod, yadroSize * 4, yadroSize * 1.1f), EnC + string.Empty, Logo_o)) { }
             if (Instacl[0] == true)
             {
-                MagazCurOb = (GameObject)Instantiate(EnfC, Magaz.transform.position, Magaz.transform.rotation);
+                MagazCurOb = Instantiate(EnfC, Magaz.transform.position, Magaz.transform.rotation);
                 MagazCurOb.transform.parent = Magaz.transform;
                 Instacl[0] = false;
             }
@@ -486,13 +486,13 @@ public class Main_Interface : MonoBehaviour
             // The preview is the small model until CanT > 0 and the large one after.
             if (Instacl[1] == true && Val.CanT == 0)
             {
-                MagazCurOb = (GameObject)Instantiate(UnicornO, Magaz.transform.position, Magaz.transform.rotation);
+                MagazCurOb = Instantiate(UnicornO, Magaz.transform.position, Magaz.transform.rotation);
                 MagazCurOb.transform.parent = Magaz.transform;
                 Instacl[1] = false;
             }
             if (Instacl[1] == true && Val.CanT > 0)
             {
-                MagazCurOb = (GameObject)Instantiate(UnicornLarge, Magaz.transform.position, Magaz.transform.rotation);
+                MagazCurOb = Instantiate(UnicornLarge, Magaz.transform.position, Magaz.transform.rotation);
                 MagazCurOb.transform.parent = Magaz.transform;
                 Instacl[1] = false;
             }
@@ -522,7 +522,7 @@ public class Main_Interface : MonoBehaviour
 
             if (Instacl[2] == true)
             {
-                MagazCurOb = (GameObject)Instantiate(CulO, Magaz.transform.position, Magaz.transform.rotation);
+                MagazCurOb = Instantiate(CulO, Magaz.transform.position, Magaz.transform.rotation);
                 MagazCurOb.transform.parent = Magaz.transform;
                 Instacl[2] = false;
             }

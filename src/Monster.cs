@@ -273,7 +273,7 @@ public class Monster : MonoBehaviour
                     {
                         if (hit.collider.tag == "Player")
                         {
-                            PlayerObj = (GameObject)hit.collider.gameObject;
+                            PlayerObj = hit.collider.gameObject;
                             PlayerObjT = PlayerObj.transform;
                             if (Behavior == Beh.Agressive) StartAlarm(1);
                         }

@@ -36,7 +36,7 @@ public class PrShooting : MonoBehaviour
             while (RespCount != -1)
             {
                 // Parked at height 100 and turned upright until fired.
-                AmmoArr1[RespCount] = ((GameObject)(UnityEngine.Object.Instantiate(AvalibleAmmo[0], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f))));
+                AmmoArr1[RespCount] = UnityEngine.Object.Instantiate(AvalibleAmmo[0], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f));
                 // Kinematic so the parked projectiles do not fall or collide while waiting; this
                 // needs a Rigidbody on the prefab or it throws.
                 AmmoArr1[RespCount].GetComponent<Rigidbody>().isKinematic = true;
@@ -48,7 +48,7 @@ public class PrShooting : MonoBehaviour
             RespCount = AmmoArr2.Length - 1;
             while (RespCount != -1)
             {
-                AmmoArr2[RespCount] = ((GameObject)(UnityEngine.Object.Instantiate(AvalibleAmmo[1], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f))));
+                AmmoArr2[RespCount] = UnityEngine.Object.Instantiate(AvalibleAmmo[1], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f));
                 AmmoArr2[RespCount].GetComponent<Rigidbody>().isKinematic = true;
                 RespCount--;
             }
@@ -58,7 +58,7 @@ public class PrShooting : MonoBehaviour
             RespCount = AmmoArr3.Length - 1;
             while (RespCount != -1)
             {
-                AmmoArr3[RespCount] = ((GameObject)(UnityEngine.Object.Instantiate(AvalibleAmmo[2], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f))));
+                AmmoArr3[RespCount] = UnityEngine.Object.Instantiate(AvalibleAmmo[2], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f));
                 AmmoArr3[RespCount].GetComponent<Rigidbody>().isKinematic = true;
                 RespCount--;
             }
@@ -68,7 +68,7 @@ public class PrShooting : MonoBehaviour
             RespCount = AmmoArr4.Length - 1;
             while (RespCount != -1)
             {
-                AmmoArr4[RespCount] = ((GameObject)(UnityEngine.Object.Instantiate(AvalibleAmmo[3], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f))));
+                AmmoArr4[RespCount] = UnityEngine.Object.Instantiate(AvalibleAmmo[3], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f));
                 AmmoArr4[RespCount].GetComponent<Rigidbody>().isKinematic = true;
                 RespCount--;
             }
@@ -78,7 +78,7 @@ public class PrShooting : MonoBehaviour
             RespCount = AmmoArr5.Length - 1;
             while (RespCount != -1)
             {
-                AmmoArr5[RespCount] = ((GameObject)(UnityEngine.Object.Instantiate(AvalibleAmmo[4], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f))));
+                AmmoArr5[RespCount] = UnityEngine.Object.Instantiate(AvalibleAmmo[4], new Vector3(0f, 100f, 0f), Quaternion.Euler(-90f, 0f, 0f));
                 AmmoArr5[RespCount].GetComponent<Rigidbody>().isKinematic = true;
                 RespCount--;
             }

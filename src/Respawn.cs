@@ -87,7 +87,7 @@ public class Respawn : MonoBehaviour
                 rX = UnityEngine.Random.Range(MinRandomX, MaxRandomX);
                 rY = UnityEngine.Random.Range(MinRandomY, MaxRandomY);
                 rZ = UnityEngine.Random.Range(MinRandomZ, MaxRandomZ);
-                LastResp = ((GameObject)(UnityEngine.Object.Instantiate(ObjectToRespawn, new Vector3(rX, rY, rZ), transform.rotation)));
+                LastResp = UnityEngine.Object.Instantiate(ObjectToRespawn, new Vector3(rX, rY, rZ), transform.rotation);
                 // Tags the new object with its spawner id so its Damage can ask the same spawner
                 // again.
                 LastResp.SendMessage("InitResp", 1, SendMessageOptions.DontRequireReceiver);
@@ -98,7 +98,7 @@ public class Respawn : MonoBehaviour
                 rX_1 = UnityEngine.Random.Range(MinRandomX_1, MaxRandomX_1);
                 rY_1 = UnityEngine.Random.Range(MinRandomY_1, MaxRandomY_1);
                 rZ_1 = UnityEngine.Random.Range(MinRandomZ_1, MaxRandomZ_1);
-                LastResp = ((GameObject)(UnityEngine.Object.Instantiate(ObjectToRespawn_1, new Vector3(rX_1, rY_1, rZ_1), transform.rotation)));
+                LastResp = UnityEngine.Object.Instantiate(ObjectToRespawn_1, new Vector3(rX_1, rY_1, rZ_1), transform.rotation);
                 LastResp.SendMessage("InitResp", 2, SendMessageOptions.DontRequireReceiver);
             }
             // In stage 1001 the static enemy range depends on ObjectRespawn.Units; min above max

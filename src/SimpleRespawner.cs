@@ -40,7 +40,7 @@ public class SimpleRespawner : MonoBehaviour
             if ((Timer <= 0))
             {
                 Timer = 15f;
-                InstObject = ((GameObject)(UnityEngine.Object.Instantiate(ObjectToRespawn, ThisObject.position, ThisObject.rotation)));
+                InstObject = UnityEngine.Object.Instantiate(ObjectToRespawn, ThisObject.position, ThisObject.rotation);
             }
             else
             {

@@ -38,7 +38,7 @@ public class TakeItem : MonoBehaviour
 		if (ItemName[0] != null)
 		{
 			// Name is indexed by language, so ItemName needs one entry per language, not per item.
-			UMMessageLine.ShowMsg(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("+ ", (object)ItemsQuantity[0]), " "), ItemName[GameStat.Lang]));
+			UMMessageLine.ShowMsg(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("+ ", ItemsQuantity[0]), " "), ItemName[GameStat.Lang]));
 		}
 		
 		// The first item is always added; the second only with a quantity above zero.

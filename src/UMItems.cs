@@ -75,7 +75,7 @@ public static void SaveItems (){
 InventSize = IS;
 // Slots run from IS down to 1. Slot 0 is never saved, loaded or cleared, so item ids start at 1.
 while(InventSize != 0){
-	PlayerPrefs.SetInt("Item_"+InventSize, (int)Item[InventSize]);
+	PlayerPrefs.SetInt("Item_"+InventSize, Item[InventSize]);
 	InventSize -=1;
 }
 PlayerPrefs.SetInt("Key_1", Key[1]);
@@ -104,7 +104,7 @@ public static void LoadItems (){
 
 InventSize = IS;
 while(InventSize != 0){
-	Item[InventSize] =(int) PlayerPrefs.GetInt("Item_"+InventSize);
+	Item[InventSize] = PlayerPrefs.GetInt("Item_"+InventSize);
 	InventSize -=1;
 }
    
@@ -115,16 +115,16 @@ while(InventSize != 0){
 VisitedLocations[Counter] = PlayerPrefs.GetInt("VisitedLocations_"+Counter);
        Counter --;
 		}
-    Key[1] =(int) PlayerPrefs.GetInt("Key_1");
-    Key[2] =(int) PlayerPrefs.GetInt("Key_2");
-    Key[3] =(int) PlayerPrefs.GetInt("Key_3");
-    Key[4] =(int) PlayerPrefs.GetInt("Key_4");
-    Key[5] =(int) PlayerPrefs.GetInt("Key_5");
-    Key[6] =(int) PlayerPrefs.GetInt("Key_6");
-    Key[7] =(int) PlayerPrefs.GetInt("Key_7");
-    Key[8] =(int) PlayerPrefs.GetInt("Key_8");
-    Key[9] =(int) PlayerPrefs.GetInt("Key_9");
-    Key[10] =(int) PlayerPrefs.GetInt("Key_10");
+    Key[1] = PlayerPrefs.GetInt("Key_1");
+    Key[2] = PlayerPrefs.GetInt("Key_2");
+    Key[3] = PlayerPrefs.GetInt("Key_3");
+    Key[4] = PlayerPrefs.GetInt("Key_4");
+    Key[5] = PlayerPrefs.GetInt("Key_5");
+    Key[6] = PlayerPrefs.GetInt("Key_6");
+    Key[7] = PlayerPrefs.GetInt("Key_7");
+    Key[8] = PlayerPrefs.GetInt("Key_8");
+    Key[9] = PlayerPrefs.GetInt("Key_9");
+    Key[10] = PlayerPrefs.GetInt("Key_10");
 }
 
 

@@ -52,7 +52,7 @@ public class UpgradesController : MonoBehaviour
         if ((Val.EnfC == 1))
         {
             // Spawned at anchor 2 but parented to anchor 0, so it moves with the cannon root.
-            PartsP[3] = ((GameObject)(UnityEngine.Object.Instantiate(Parts[3], Ancors[2].transform.position, Ancors[2].transform.rotation)));
+            PartsP[3] = UnityEngine.Object.Instantiate(Parts[3], Ancors[2].transform.position, Ancors[2].transform.rotation);
             PartsP[3].transform.parent = Ancors[0].transform;
         }
         if ((Val.Ramrod == 0))
@@ -116,19 +116,19 @@ public class UpgradesController : MonoBehaviour
         // null and the parenting below throws.
         if ((Val.EqippedCann == 0))
         {
-            PartsP[0] = ((GameObject)(UnityEngine.Object.Instantiate(Parts[7], Ancors[1].transform.position, Ancors[1].transform.rotation)));
+            PartsP[0] = UnityEngine.Object.Instantiate(Parts[7], Ancors[1].transform.position, Ancors[1].transform.rotation);
         }
         if ((Val.EqippedCann == 1))
         {
-            PartsP[0] = ((GameObject)(UnityEngine.Object.Instantiate(Parts[8], Ancors[1].transform.position, Ancors[1].transform.rotation)));
+            PartsP[0] = UnityEngine.Object.Instantiate(Parts[8], Ancors[1].transform.position, Ancors[1].transform.rotation);
         }
         if ((Val.EqippedCann == 2))
         {
-            PartsP[0] = ((GameObject)(UnityEngine.Object.Instantiate(Parts[9], Ancors[1].transform.position, Ancors[1].transform.rotation)));
+            PartsP[0] = UnityEngine.Object.Instantiate(Parts[9], Ancors[1].transform.position, Ancors[1].transform.rotation);
         }
         if ((Val.EqippedCann == 3))
         {
-            PartsP[0] = ((GameObject)(UnityEngine.Object.Instantiate(Parts[10], Ancors[1].transform.position, Ancors[1].transform.rotation)));
+            PartsP[0] = UnityEngine.Object.Instantiate(Parts[10], Ancors[1].transform.position, Ancors[1].transform.rotation);
         }
         PartsP[0].transform.parent = Ancors[0].transform;
     }
