@@ -165,10 +165,8 @@ public class IGI:UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Debug.Log("Level ID:" + GameStat.mainQuest[0]);
 		PlayerT = Player.transform;
-		UnityEngine.Quaternion _local0 = UnityEngine.Quaternion.Euler((System.Single) 0f, (System.Single) 0f, (System.Single) 0f);
-		HeartB = UnityEngine.Object.Instantiate(HeartButton, UnityEngine.Vector3.zero, _local0) as UnityEngine.GameObject;
-		UnityEngine.Quaternion _local1 = UnityEngine.Quaternion.Euler((System.Single) 0f, (System.Single) 0f, (System.Single) 0f);
-		ScoreStars = UnityEngine.Object.Instantiate(ScoreStarsObject, UnityEngine.Vector3.zero, _local1) as UnityEngine.GameObject;
+		HeartB = UnityEngine.Object.Instantiate(HeartButton, UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(0f, 0f, 0f));
+		ScoreStars = UnityEngine.Object.Instantiate(ScoreStarsObject, UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(0f, 0f, 0f));
 		StarsPoints[0] = UnityEngine.GameObject.Find("StarOne");
 		StarsPoints[1] = UnityEngine.GameObject.Find("StarTwo");
 		StarsPoints[2] = UnityEngine.GameObject.Find("StarThree");
@@ -185,10 +183,10 @@ public class IGI:UnityEngine.MonoBehaviour
 		scoreCouted = false;
 		ButUp = new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.65f, UnityEngine.Screen.height * 0.15f, UnityEngine.Screen.height * 0.15f);
 		ButDo = new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.85f, UnityEngine.Screen.height * 0.15f, UnityEngine.Screen.height * 0.15f);
-		BangR = new UnityEngine.Rect(UnityEngine.Screen.width * 0.9f, UnityEngine.Screen.height * 0.4f, ((System.Single) (this.yadroSize / 2)), ((System.Single) (this.yadroSize / 2)));
-		EndLevel = new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.6f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2)));
-		EndLevelAndr = new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.6f, ((System.Single) (yadroSize * 2)), ((System.Single) (yadroSize / 2)));
-		EndLevelWP = new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height * 0.6f, ((System.Single) (yadroSize * 2)), ((System.Single) (yadroSize / 2)));
+		BangR = new UnityEngine.Rect(UnityEngine.Screen.width * 0.9f, UnityEngine.Screen.height * 0.4f, this.yadroSize / 2, this.yadroSize / 2);
+		EndLevel = new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.6f, yadroSize * 4, yadroSize / 2);
+		EndLevelAndr = new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.6f, yadroSize * 2, yadroSize / 2);
+		EndLevelWP = new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height * 0.6f, yadroSize * 2, yadroSize / 2);
 
 		yadro.fontSize = ((System.Int32) (UnityEngine.Screen.height * 0.06f));
 		board.fontSize = ((System.Int32) (UnityEngine.Screen.height * 0.05f));
@@ -317,13 +315,13 @@ public class IGI:UnityEngine.MonoBehaviour
 			textT--;
 			// -1 leaves textT alone and matches no text ID, so textM stays as it was while the
 			// countdown runs.
-			ShowMessege((System.Int32) (-1));	
+			ShowMessege(-1);	
 		}
 		// States 30 and 31 are the pre-level briefing and shop. Calling ShowMessege here with a
 		// real ID resets textT to 600 on every GUI call for as long as the briefing is shown.
 		if (GameStat.MenState == 30 || GameStat.MenState == 31) {
-			ShowMessege((System.Int32) GameStat.mainQuest[0]);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.02f, ((System.Single) (this.yadroSize * 4)), ((System.Single) this.yadroSize)), textM + string.Empty, board)) {
+			ShowMessege(GameStat.mainQuest[0]);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.02f, this.yadroSize * 4, this.yadroSize), textM + string.Empty, board)) {
 
 			}
 			if (camera2 != null) camera2.enabled = true;
@@ -335,12 +333,12 @@ public class IGI:UnityEngine.MonoBehaviour
 				// point.
 				if (GameStat.points >= 100)
 				{
-					if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.5f, UnityEngine.Screen.width * 0.6f, ((System.Single) (yadroSize / 2))), BuyP + string.Empty, clean_1)) {
+					if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.5f, UnityEngine.Screen.width * 0.6f, yadroSize / 2), BuyP + string.Empty, clean_1)) {
 						Val.allPowder++;
 						GameStat.points -= 100;
 					}
 				}
-				else if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.5f, UnityEngine.Screen.width * 0.6f, ((System.Single) (yadroSize / 2))), BuyP + string.Empty, clean))
+				else if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.5f, UnityEngine.Screen.width * 0.6f, yadroSize / 2), BuyP + string.Empty, clean))
 					{
 					}
 
@@ -350,13 +348,13 @@ public class IGI:UnityEngine.MonoBehaviour
 			}
 
 			if (GameStat.points >= 100) {
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * 0.6f, ((System.Single) (yadroSize / 2))), BuyB + string.Empty, clean_1)) {
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * 0.6f, yadroSize / 2), BuyB + string.Empty, clean_1)) {
 					allBombs++;
 					GameStat.points -= 100;
 				}
 			}
 			else
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * 0.6f, ((System.Single) (yadroSize / 2))), BuyB + string.Empty, clean))
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * 0.6f, yadroSize / 2), BuyB + string.Empty, clean))
 				{
 				}
 			if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect(UnityEngine.Screen.width * 0.07f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * 0.08f, UnityEngine.Screen.height * 0.15f), allBombs + string.Empty, bomb)) {
@@ -367,12 +365,12 @@ public class IGI:UnityEngine.MonoBehaviour
 		// 30 leads to normal play (10) and 31 leads to defence play (11). The two differ in the
 		// respawn flags set below and in the in-play buttons.
 		if (GameStat.MenState == 30) {
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.7f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), Play + string.Empty, clean_1)) GameStat.MenState = 10;
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.7f, yadroSize * 4, yadroSize / 2), Play + string.Empty, clean_1)) GameStat.MenState = 10;
 		}
 		
 		if (GameStat.MenState == 31)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.7f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), Play + string.Empty, clean_1))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.7f, yadroSize * 4, yadroSize / 2), Play + string.Empty, clean_1))
 			{
 				GameStat.MenState = 11;
 				if (GameStat.mainQuest[0] == 104)
@@ -409,13 +407,13 @@ public class IGI:UnityEngine.MonoBehaviour
 				// The same Rect is used for both toggles. When camera1 switches to camera3, the
 				// camera3 check below then sees camera3 enabled in the same pass and draws its own
 				// button, so only one button is visible at a time.
-				if ((camera1.enabled == true) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height * 0.8f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), string.Empty, TMode))) {
+				if ((camera1.enabled == true) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height * 0.8f, Val.BBS, Val.BBS), string.Empty, TMode))) {
 					camera1.enabled = false;
 					camera3.enabled = true;
 				}
 			}
 			if (camera3 != null) {
-				if ((camera3.enabled == true) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height * 0.8f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), string.Empty, TMode))) {
+				if ((camera3.enabled == true) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height * 0.8f, Val.BBS, Val.BBS), string.Empty, TMode))) {
 					camera3.enabled = false;
 					camera1.enabled = true;
 				}
@@ -431,11 +429,11 @@ public class IGI:UnityEngine.MonoBehaviour
 
 			// Level IDs from 1000 up are the battle levels. They show the ammo count for the
 			// equipped cannon type instead of the bomb button.
-			if ((GameStat.mainQuest[0] > 999) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.2f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), ((CannonShooting)(Player.GetComponent (typeof(CannonShooting)))).AmmoByTypes[Val.EqippedCann] + string.Empty, yadro)))
+			if ((GameStat.mainQuest[0] > 999) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.2f, Val.BBS, Val.BBS), ((CannonShooting)(Player.GetComponent (typeof(CannonShooting)))).AmmoByTypes[Val.EqippedCann] + string.Empty, yadro)))
 			{
 			}
 
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.01f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), Ba + string.Empty, yadro))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.01f, Val.BBS, Val.BBS), Ba + string.Empty, yadro))
 				UnityEngine.Application.LoadLevel("men");
 		}
 		
@@ -454,29 +452,29 @@ public class IGI:UnityEngine.MonoBehaviour
 			else
 				TransitText = TextsS[1];
 
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), TransitText + string.Empty, clean))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, yadroSize * 4, yadroSize / 2), TransitText + string.Empty, clean))
 			{
 			}
 			
 
 			// This Replay button is drawn again at the same Rect near the end of this block; the
 			// first one drawn takes the click.
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.4f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), Repl + string.Empty, clean_1))
-				Val.NextLevel((System.Int32) GameStat.mainQuest[0]);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.4f, yadroSize * 4, yadroSize / 2), Repl + string.Empty, clean_1))
+				Val.NextLevel(GameStat.mainQuest[0]);
 
 			// These rules hard-code the level chain 1→10→2→20→3→30→4→40→5→50→102. Each "Next"
 			// button appears only for its own level and only on a win.
 			if ((objHit == true) && (GameStat.mainQuest[0] == 1) && (UnityEngine.GUI.Button(EndLevel, (NextS) + string.Empty, clean_1)))
-					Val.NextLevel((System.Int32) 10);
+					Val.NextLevel(10);
 			
 			if ((objHit == true) && (GameStat.mainQuest[0] == 10) && (UnityEngine.GUI.Button(EndLevel, (NextL) + string.Empty, clean_1)))
-					Val.NextLevel((System.Int32) 2);
+					Val.NextLevel(2);
 
 			if ((objHit == true) && (GameStat.mainQuest[0] == 2) && (UnityEngine.GUI.Button(EndLevel, (NextS) + string.Empty, clean_1))) 
-				Val.NextLevel((System.Int32) 20);
+				Val.NextLevel(20);
 
 			if ((objHit == true) && (GameStat.mainQuest[0] == 20) && (UnityEngine.GUI.Button(EndLevel, (NextL) + string.Empty, clean_1))) 
-				Val.NextLevel((System.Int32) 3);
+				Val.NextLevel(3);
 
 			// When TargPlatform is above zero, level 3 offers the full-version link instead of
 			// level 30, and level 50 does the same below.
@@ -485,21 +483,21 @@ public class IGI:UnityEngine.MonoBehaviour
 					UnityEngine.Application.OpenURL(Val.FullV);
 			} else {
 				if ((objHit == true) && (GameStat.mainQuest[0] == 3) && (UnityEngine.GUI.Button(EndLevel, (NextS) + string.Empty, clean_1)))
-					Val.NextLevel((System.Int32) 30);
+					Val.NextLevel(30);
 			}
 
 			// Level 30 uses the crate count and needs more than 3 hits, not the objHit flag.
 			if ((cObjHit>3) && (GameStat.mainQuest[0] == 30) && (UnityEngine.GUI.Button(EndLevel, (NextL) + string.Empty, clean_1)))
-				Val.NextLevel((System.Int32) 4);
+				Val.NextLevel(4);
 
 			if ((objHit == true) && (GameStat.mainQuest[0] == 4) && (UnityEngine.GUI.Button(EndLevel, (NextS) + string.Empty, clean_1))) 
-				Val.NextLevel((System.Int32) 40);
+				Val.NextLevel(40);
 
 			if ((objHit == true) && (GameStat.mainQuest[0] == 40) && (UnityEngine.GUI.Button(EndLevel, (NextL) + string.Empty, clean_1))) 
-				Val.NextLevel((System.Int32) 5);
+				Val.NextLevel(5);
 			
 			if ((objHit == true) && (GameStat.mainQuest[0] == 5) && (UnityEngine.GUI.Button(EndLevel, (NextS) + string.Empty, clean_1))) 
-				Val.NextLevel((System.Int32) 50);
+				Val.NextLevel(50);
 
 			if ((GameStat.mainQuest[0] == 50) && (objHit == true)) {
 				if (GameStat.TargPlatform == 0) {
@@ -507,7 +505,7 @@ public class IGI:UnityEngine.MonoBehaviour
 					// before the button is clicked.
 					Val.secretL1 = 1;
 					if (UnityEngine.GUI.Button(EndLevel, (SecretL) + string.Empty, clean_1))
-						Val.NextLevel((System.Int32) 102);
+						Val.NextLevel(102);
 				}
 				else {
 					if (UnityEngine.GUI.Button(EndLevel, (FullA) + string.Empty, clean_1))
@@ -516,66 +514,66 @@ public class IGI:UnityEngine.MonoBehaviour
 			}
 
 
-			if ((GameStat.mainQuest[0] == 101) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), TKill + Val.BalHit, clean)))
+			if ((GameStat.mainQuest[0] == 101) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, yadroSize * 4, yadroSize / 2), TKill + Val.BalHit, clean)))
 			{
 				
 			}
 
 
 			if (GameStat.mainQuest[0] == 102) {
-				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), BKill + Val.BalHit, clean)))
+				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, yadroSize * 4, yadroSize / 2), BKill + Val.BalHit, clean)))
 				{
 					
 				}
 				if ((Val.BalHit > 9) && (UnityEngine.GUI.Button(EndLevel, NextL + string.Empty, clean_1)))
-					Val.NextLevel((System.Int32) 103);
+					Val.NextLevel(103);
 			}
 
 			// Level 107 moves on to 106, not to 108. The win check for it below also needs exactly
 			// 5 hits.
 			if ((GameStat.mainQuest[0] == 107) && (Val.BalHit == 5) && (UnityEngine.GUI.Button(EndLevel, NextL + string.Empty, clean_1)))
-				Val.NextLevel((System.Int32) 106);
+				Val.NextLevel(106);
 
 			if (GameStat.mainQuest[0] == 103) {
-				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), BKill + Val.BalHit, clean)))
+				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, yadroSize * 4, yadroSize / 2), BKill + Val.BalHit, clean)))
 				{
 					
 				}
 				if ((Val.BalHit > 14) && (UnityEngine.GUI.Button(EndLevel, NextL + string.Empty, clean_1)))
-					Val.NextLevel((System.Int32) 104);
+					Val.NextLevel(104);
 			}
 
 			if (GameStat.mainQuest[0] == 104) {
-				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), BKill + Val.BalHit, clean)))
+				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, yadroSize * 4, yadroSize / 2), BKill + Val.BalHit, clean)))
 				{
 					
 				}
 				if ((Val.BalHit > 14) && (UnityEngine.GUI.Button(EndLevel, NextL + string.Empty, clean_1)))
-					Val.NextLevel((System.Int32) 105);
+					Val.NextLevel(105);
 			}
 
 			if ((GameStat.mainQuest[0] == 105) && (Val.BalHit > 9)) {
-				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), TextsS[2] + string.Empty, clean)))
+				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, yadroSize * 4, yadroSize / 2), TextsS[2] + string.Empty, clean)))
 				{
 					
 				}
 				if (UnityEngine.GUI.Button(EndLevel, NextL + string.Empty, clean_1))
-					Val.NextLevel((System.Int32) 107);
+					Val.NextLevel(107);
 			}
 
 
 			// 106 is the boss level; beating it leads to battle level 1000.
 			if ((GameStat.mainQuest[0] == 106) && (Val.BalHit > 2)) {
-				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), TextsS[2] + string.Empty, clean)))
+				if ((UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.01f, yadroSize * 4, yadroSize / 2), TextsS[2] + string.Empty, clean)))
 				{
 					
 				}
 				if (UnityEngine.GUI.Button(EndLevel, TextsS[3] + string.Empty, clean_1))
-					Val.NextLevel((System.Int32) 1000);
+					Val.NextLevel(1000);
 			}
 
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.4f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), Repl + string.Empty, clean_1))
-				Val.NextLevel((System.Int32) GameStat.mainQuest[0]);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.4f, yadroSize * 4, yadroSize / 2), Repl + string.Empty, clean_1))
+				Val.NextLevel(GameStat.mainQuest[0]);
 		}
 		
 		if (GameStat.MenState == 11) {
@@ -584,20 +582,20 @@ public class IGI:UnityEngine.MonoBehaviour
 				camera1.enabled = true;
 			}
 
-			if ((camera1.enabled == true) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.55f, UnityEngine.Screen.height * 0.8f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), string.Empty, TMode))) {
+			if ((camera1.enabled == true) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.55f, UnityEngine.Screen.height * 0.8f, Val.BBS, Val.BBS), string.Empty, TMode))) {
 				camera1.enabled = false;
 				camera3.enabled = true;
 			}
-			if ((camera3.enabled == true) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.55f, UnityEngine.Screen.height * 0.8f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), string.Empty, TMode))) {
+			if ((camera3.enabled == true) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.55f, UnityEngine.Screen.height * 0.8f, Val.BBS, Val.BBS), string.Empty, TMode))) {
 				camera3.enabled = false;
 				camera1.enabled = true;
 			}
 
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.2f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), ((CannonShooting)(Player.GetComponent (typeof(CannonShooting)))).AmmoByTypes[Val.EqippedCann] + string.Empty, yadro))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.2f, Val.BBS, Val.BBS), ((CannonShooting)(Player.GetComponent (typeof(CannonShooting)))).AmmoByTypes[Val.EqippedCann] + string.Empty, yadro))
 			{
 			}
 			
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.01f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), Ba + string.Empty, yadro))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.01f, Val.BBS, Val.BBS), Ba + string.Empty, yadro))
 				UnityEngine.Application.LoadLevel("men");
 		}
 		
@@ -672,7 +670,7 @@ public class IGI:UnityEngine.MonoBehaviour
 		{
 			((UniButton) HeartB.GetComponent (typeof(UniButton))).ShowVal(((PlayerHP) Player.GetComponent (typeof(PlayerHP))).d + string.Empty, ((PlayerHP) Player.GetComponent (typeof(PlayerHP))).d + string.Empty);
 
-			if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect(UnityEngine.Screen.width * 0.445f, UnityEngine.Screen.height * 0.49f, ((System.Single) (yadroSize / 4)), ((System.Single) (yadroSize / 4))), " ", targ))
+			if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect(UnityEngine.Screen.width * 0.445f, UnityEngine.Screen.height * 0.49f, yadroSize / 4, yadroSize / 4), " ", targ))
 			{
 				
 			}
@@ -696,8 +694,8 @@ public class IGI:UnityEngine.MonoBehaviour
 			if (Val.platform == 2) {
 				if ((GameStat.MenState == 10) || (GameStat.MenState == 11))
 				{
-					UnityEngine.GUI.DrawTexture(ButUp, (UnityEngine.Texture) arrow_up);
-					UnityEngine.GUI.DrawTexture(ButDo, (UnityEngine.Texture) arrow_do);
+					UnityEngine.GUI.DrawTexture(ButUp, arrow_up);
+					UnityEngine.GUI.DrawTexture(ButDo, arrow_do);
 				}
 			}
 
@@ -716,26 +714,26 @@ public class IGI:UnityEngine.MonoBehaviour
 			// saved progress equals the level before it, so replaying an earlier battle never
 			// lowers it.
 			if ((GameStat.mainQuest[0] == 1000) && (Val.BalHit > 19) && (UnityEngine.GUI.Button(EndLevel, NextL + string.Empty, clean_1))) {
-				Val.NextLevel((System.Int32) 1001);
+				Val.NextLevel(1001);
 				if (Val.battleLvl == 0)
 					UnityEngine.PlayerPrefs.SetFloat("battleLvl", 1);
 			}
 
 			if ((GameStat.mainQuest[0] == 1001) && (Val.BalHit > 19) && (UnityEngine.GUI.Button(EndLevel, NextL + string.Empty, clean_1))) {
-				Val.NextLevel((System.Int32) 108);
+				Val.NextLevel(108);
 				if (Val.battleLvl == 1)
 					UnityEngine.PlayerPrefs.SetFloat("battleLvl", 2);
 			}
 
 			if ((GameStat.mainQuest[0] == 108) && (Val.BalHit > 19) && (UnityEngine.GUI.Button(EndLevel, Val.Soon + string.Empty, clean_1))) {
-				Val.NextLevel((System.Int32) 6);
+				Val.NextLevel(6);
 
 				if (Val.battleLvl == 2)
 					UnityEngine.PlayerPrefs.SetFloat("battleLvl", 3);
 				
 			}
 
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.2f, ((System.Single) (yadroSize * 4)), ((System.Single) (yadroSize / 2))), Score + Val.CurLvlScore, clean))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.2f, yadroSize * 4, yadroSize / 2), Score + Val.CurLvlScore, clean))
 			{
 				
 			}
@@ -750,7 +748,7 @@ public class IGI:UnityEngine.MonoBehaviour
 				UnityEngine.PlayerPrefs.SetFloat("currentScore", GameStat.points);							
 			}
 
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.01f, ((System.Single) Val.BBS), ((System.Single) Val.BBS)), Ba + string.Empty, yadro))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.01f, Val.BBS, Val.BBS), Ba + string.Empty, yadro))
 				UnityEngine.Application.LoadLevel("men");
 			
 			// This runs once per end screen. It maps the level ID to a 1..20 slot index used for

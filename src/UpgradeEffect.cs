@@ -4,13 +4,13 @@ using UnityEngine;
 public class UpgradeEffect : MonoBehaviour{
 public int UpgradeID;
 [System.NonSerialized]
-public static System.Int32 Count = 0;
+public static int Count = 0;
 [System.NonSerialized]
 public static int[] CountAll = new int[50]; //Count for number of member of array
 public int AddPerSec = 0;
 private int RealAdd = 0;
 [System.NonSerialized]
-public static System.Int32 AddPerSecAll = 0;//Add per sec.
+public static int AddPerSecAll = 0;//Add per sec.
 public float LevelModifer;
 private float SecCounter = 0;
 public int ResID = 0; //0-Gold,1-Ruby
