@@ -73,43 +73,28 @@ public class UpgradesController : MonoBehaviour
         {
             if ((Val.BaseR == 1))
             {
-                float loweredY;
-                Vector3 basePosition;
-                Vector3 loweredPosition;
-                loweredY = Parts[6].transform.position.y - 0.17f;
-                basePosition = Parts[6].transform.position;
+                Vector3 basePosition = Parts[6].transform.position;
                 // Transform.position returns a copy, so Y is changed on the copy and written back.
-                basePosition.y = loweredY;
-                loweredPosition = basePosition;
-                Parts[6].transform.position = loweredPosition;
+                basePosition.y = basePosition.y - 0.17f;
+                Parts[6].transform.position = basePosition;
             }
         }
         if ((Val.BaseR == 0))
         {
             if ((Val.platform == 1))
             {
-                float raisedY;
-                Vector3 platformPosition;
-                Vector3 raisedPosition;
-                raisedY = Parts[1].transform.position.y + 0.17f;
-                platformPosition = Parts[1].transform.position;
-                platformPosition.y = raisedY;
-                raisedPosition = platformPosition;
-                Parts[1].transform.position = raisedPosition;
+                Vector3 platformPosition = Parts[1].transform.position;
+                platformPosition.y = platformPosition.y + 0.17f;
+                Parts[1].transform.position = platformPosition;
             }
         }
         if ((Val.BaseR == 0))
         {
             if ((Val.platform == 2))
             {
-                float raisedY;
-                Vector3 platformPosition;
-                Vector3 raisedPosition;
-                raisedY = Parts[1].transform.position.y + 0.17f;
-                platformPosition = Parts[1].transform.position;
-                platformPosition.y = raisedY;
-                raisedPosition = platformPosition;
-                Parts[1].transform.position = raisedPosition;
+                Vector3 platformPosition = Parts[1].transform.position;
+                platformPosition.y = platformPosition.y + 0.17f;
+                Parts[1].transform.position = platformPosition;
             }
         }
         // Cannon types 0 to 3 map to parts 7 to 10 at anchor 1; any other value leaves PartsP[0]
