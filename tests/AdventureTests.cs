@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The adventure kit's player, items, interaction and menus, jobs D1 to D9.</summary>
+/// <summary>The adventure kit's player, items, interaction and menus.</summary>
 public class AdventureTests
 {
     /// <summary>The adventure scene with one more object, tagged, in front of the player at the given distance.</summary>
@@ -28,7 +28,7 @@ public class AdventureTests
         return thing;
     }
 
-    // D1
+    // Language
     [Fact]
     public void RussianSystemLanguagePicksRussianTexts()
     {
@@ -64,7 +64,7 @@ public class AdventureTests
         Assert.NotNull(Host.Find("Играть"));
     }
 
-    // D2
+    // Player stats
     [Fact]
     public void FoodAndWaterDrainRefillFromStockThenCostHealth()
     {
@@ -164,7 +164,7 @@ public class AdventureTests
         Assert.NotNull(Host.Drawn.Find(d => d.Texture == "water_line"));
     }
 
-    // D3
+    // Inventory
     [Fact]
     public void InventoryGivesKeepsKeysAndSavesLoadsAndResets()
     {
@@ -223,7 +223,7 @@ public class AdventureTests
         Assert.Equal(0, UMItems.Item[22]);
     }
 
-    // D4
+    // Interaction
     [Fact]
     public void WalkingUpToThePickupOffersTakeAndETakesIt()
     {
@@ -327,7 +327,7 @@ public class AdventureTests
         Assert.Null(Host.Find("Take"));
     }
 
-    // D5
+    // Messages
     [Fact]
     public void MessageLineShowsForAWhileAndTheYesNoBoxLoadsItsLevel()
     {
@@ -376,7 +376,7 @@ public class AdventureTests
         Assert.Null(Host.Find("Mill"));
     }
 
-    // D6
+    // Pause and death menu
     [Fact]
     public void EscapePausesAndTheMenuContinuesSavesAndExits()
     {
@@ -423,7 +423,7 @@ public class AdventureTests
         Assert.Equal(70, UMHar.TopScore);
     }
 
-    // D7
+    // Fade
     [Fact]
     public void FadeHoldsTheStartThenFadesInAndAFadeOutEndsTheLevel()
     {
@@ -453,7 +453,7 @@ public class AdventureTests
         Assert.Equal("Cemetery", Host.SceneRequested);
     }
 
-    // D8
+    // Skills panel
     [Fact]
     public void SkillsButtonOpensThePanelAndEscapeClosesIt()
     {
@@ -480,7 +480,7 @@ public class AdventureTests
         Assert.Equal(1, Time.timeScale);
     }
 
-    // D9
+    // Doors and warps
     [Fact]
     public void DoorOpensAndClosesAndALockedOneWaitsForItsKey()
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The adventure kit's dialogue, quests, monsters and kept characters, jobs E1 to E5.</summary>
+/// <summary>The adventure kit's dialogue, quests, monsters and kept characters.</summary>
 public class CharacterTests
 {
     static GameObject Player(Vector3 at)
@@ -32,7 +32,7 @@ public class CharacterTests
         return wp;
     }
 
-    // E1
+    // Dialogue
     [Fact]
     public void TalkingRunsTheRepliesAndPausesPlayUntilTheConversationEnds()
     {
@@ -117,7 +117,7 @@ public class CharacterTests
         Assert.Equal(0, Connector.AnimationValue);
     }
 
-    // E2
+    // Quests
     [Fact]
     public void FindItemQuestCompletesOnceAfterThreePickups()
     {
@@ -217,7 +217,7 @@ public class CharacterTests
         Assert.Equal(0, UMQuests.QuestState[5]);
     }
 
-    // E3
+    // Monsters
     [Fact]
     public void AggressiveMonsterAlarmsChasesAndHitsThePlayer()
     {
@@ -359,7 +359,7 @@ public class CharacterTests
         Assert.Equal(1, Connector.MonsterKilled);
     }
 
-    // E4
+    // Characters kept
     [Fact]
     public void CharactersAreSpawnedOnceSavedAndRestoredInTheirScene()
     {
@@ -409,7 +409,7 @@ public class CharacterTests
         Assert.Equal(0, NPCHandler.NPC_Stats[0]);
     }
 
-    // E5
+    // Scene glue
     [Fact]
     public void ConnectorSpawnsOnePlayerAndFindsTheSceneParts()
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Controls, day and night, and view helpers, jobs F1 to F4.</summary>
+/// <summary>Controls, day and night, and view helpers.</summary>
 public class ControlsTests
 {
     static Touch At(float guiX, float guiY, TouchPhase phase)
@@ -9,7 +9,7 @@ public class ControlsTests
         return new Touch(new Vector2(guiX, Screen.height - guiY), phase);
     }
 
-    // F1
+    // Sticks and movement
     [Fact]
     public void StickTouchesWriteStepsAndAFingerLiftedOffTheBaseResetsThem()
     {
@@ -98,7 +98,7 @@ public class ControlsTests
         Assert.InRange(player.position.z, -1.9f, -1.8f);
     }
 
-    // F2
+    // Touch helpers
     [Fact]
     public void TapsSendClickOrMoveTheMarkerButNotOnTheSticks()
     {
@@ -198,7 +198,7 @@ public class ControlsTests
         Assert.Equal(stopped, player.position);
     }
 
-    // F3
+    // Day and night
     [Fact]
     public void ClockSunLightAndCloudsFollowTheTimeOfDay()
     {
@@ -248,7 +248,7 @@ public class ControlsTests
         Assert.True(sun.intensity > dim);
     }
 
-    // F4
+    // View helpers
     [Fact]
     public void OnlyTheCameraNearestThePlayerIsOn()
     {

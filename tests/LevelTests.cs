@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>A level of the cannon game, jobs B1 to B11.</summary>
+/// <summary>A level of the cannon game.</summary>
 public class LevelTests
 {
     /// <summary>The bought upgrades as the menu leaves them: statics, and the prefs that Val reads again.</summary>
@@ -31,7 +31,7 @@ public class LevelTests
         return go;
     }
 
-    // B1
+    // Briefing
     [Fact]
     public void BriefingShowsTheMissionSellsABombAndPlayStartsTheLevel()
     {
@@ -67,7 +67,7 @@ public class LevelTests
         Assert.Equal(2, Object.FindObjectsOfType(typeof(SimpleMoves)).Length);
     }
 
-    // B2
+    // Level layout
     [Fact]
     public void LayoutPlacesTheLevelsObjectsAndSetsTheCannonOrbiting()
     {
@@ -87,7 +87,7 @@ public class LevelTests
         Assert.Null(GameObject.Find("Object_1(Clone)"));
     }
 
-    // B3
+    // Cannon set-up from the upgrades
     [Fact]
     public void CannonIsSetUpFromTheBoughtUpgrades()
     {
@@ -110,7 +110,7 @@ public class LevelTests
         Assert.NotNull(GameObject.Find("Ramrod"));
     }
 
-    // B4
+    // Aim
     static float HoldFor(string key, int frames, Transform part, bool yaw)
     {
         Host.Hold(key, true);
@@ -185,7 +185,7 @@ public class LevelTests
         Host.SetTouches();
     }
 
-    // B5
+    // Fire
     [Fact]
     public void SpaceFiresOnePooledBallAlongTheBarrelAndWaitsForTheReload()
     {
@@ -257,7 +257,7 @@ public class LevelTests
         Assert.NotNull(Host.Find("It was last cannonball!"));
     }
 
-    // B6
+    // Hits and score
     [Fact]
     public void ThingsFallingIntoTheWaterScoreAndAreHidden()
     {
@@ -348,7 +348,7 @@ public class LevelTests
         Scene.NoErrors();
     }
 
-    // B7
+    // Enemies and movers
     [Fact]
     public void RespawnSpawnsWithinItsRangesAndDamageAsksForTheNext()
     {
@@ -443,7 +443,7 @@ public class LevelTests
         Assert.Equal(0, platform.transform.position.y, 1);
     }
 
-    // B8
+    // End of level
     [Fact]
     public void ChestInTheWaterClearsTheLevelAddsTheScoreOnceAndSavesTheBest()
     {
@@ -495,7 +495,7 @@ public class LevelTests
         Assert.Equal(new[] { Val.FullV }, Host.OpenedUrls);
     }
 
-    // B9
+    // In play
     [Fact]
     public void InPlayTheCameraTogglesTheHeartShowsHPAndBackGoesToTheMenu()
     {
@@ -529,7 +529,7 @@ public class LevelTests
         Assert.Null(Host.Find("Bomb"));
     }
 
-    // B10
+    // Effects pools
     [Fact]
     public void TheEleventhSplashReusesTheFirst()
     {
@@ -548,7 +548,7 @@ public class LevelTests
         Assert.Equal(1, Effects.CurrentSplash);
     }
 
-    // B11
+    // Time
     [Fact]
     public void TimeControlPausesSpeedsUpAndStops()
     {

@@ -1,10 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The cannon game's main menu, jobs A1 to A6.</summary>
+/// <summary>The cannon game's main menu.</summary>
 public class MenuTests
 {
-    // A1
+    // Level select
     [Fact]
     public void LevelSelectShowsTheOpenedLevelsAndLoadsTheChosenOne()
     {
@@ -95,7 +95,7 @@ public class MenuTests
         Assert.True(Host.QuitRequested);
     }
 
-    // A2
+    // Upgrade shop
     [Fact]
     public void ShopBuysARamrodTierAndSavesOnBack()
     {
@@ -183,7 +183,7 @@ public class MenuTests
         Assert.NotNull(Host.Find("More ammo, lvl 1"));
     }
 
-    // A3
+    // Cannon list
     [Fact]
     public void CannonListPreviewsAndEquipsTheChosenCannon()
     {
@@ -206,7 +206,7 @@ public class MenuTests
         Assert.Null(Host.Find("Equip"));
     }
 
-    // A4
+    // Stars
     [Fact]
     public void StarsComeFromTheSavedScoresAndAddUpOnTheStarsPage()
     {
@@ -248,7 +248,7 @@ public class MenuTests
         Assert.False(stars.c[2].activeSelf);
     }
 
-    // A5
+    // Menu elements
     static UniButton Button(Md mode, string target)
     {
         UniButton b = Scene.Go("Button", Vector3.zero, typeof(UniButton)).GetComponent<UniButton>();

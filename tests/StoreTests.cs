@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The coins and upgrades store, jobs C1 to C3.</summary>
+/// <summary>The coins and upgrades store.</summary>
 public class StoreTests
 {
     static CoinsHandler Coins(ShowR show = ShowR.Four, ModeC mode = ModeC.MenState)
@@ -26,7 +26,7 @@ public class StoreTests
 
     static string[] Labels() { return Host.Drawn.FindAll(d => d.Kind == "Label").ConvertAll(d => d.Text).ToArray(); }
 
-    // C1
+    // Coins, items and scores
     [Fact]
     public void CoinsAreLoadedAtAwakeAndDrawnOnTheFourPanel()
     {
@@ -107,7 +107,7 @@ public class StoreTests
         Assert.Equal(new[] { "500", "7" }, Labels());
     }
 
-    // C2
+    // Upgrade entries
     static UniUpgrade Entry(UpgradeSys system, int item, int cost, Vector2 levels)
     {
         UniUpgrade entry = Scene.Go("Upgrade", Vector3.zero, typeof(UniUpgrade)).GetComponent<UniUpgrade>();
@@ -212,7 +212,7 @@ public class StoreTests
         Assert.Equal(1, CoinsHandler.Item[4]);
     }
 
-    // C3
+    // Upgrade income
     [Fact]
     public void OwnedUpgradesPayEverySecondAndGoldIncomeIsTotalled()
     {
