@@ -68,7 +68,7 @@ public class IGI:UnityEngine.MonoBehaviour
 	public static System.Int32 allBombs;
 	
 	[System.NonSerialized]
-	public static System.Int32 Process;
+	public static System.Int32 LevelSlot;
 	
 	[System.NonSerialized]
 	public static System.Boolean objHit;
@@ -752,88 +752,88 @@ public class IGI:UnityEngine.MonoBehaviour
 				UnityEngine.Application.LoadLevel("men");
 			
 			// This runs once per end screen. It maps the level ID to a 1..20 slot index used for
-			// LvlScore and MaxStars; an unlisted ID leaves Process at its last value.
+			// LvlScore and MaxStars; an unlisted ID leaves LevelSlot at its last value.
 			if (HiSkSaved == false)
 			{
 				HiSkSaved = true;
 				UnityEngine.PlayerPrefs.SetFloat("allBombs", allBombs);
 				
 				if (GameStat.mainQuest[0] == 1)
-					Process = 1;
+					LevelSlot = 1;
 				 
 				if (GameStat.mainQuest[0] == 10)
-					Process = 2;
+					LevelSlot = 2;
 
 				if (GameStat.mainQuest[0] == 2)
-					Process = 3;
+					LevelSlot = 3;
 
 				if (GameStat.mainQuest[0] == 20)
-					Process = 4;
+					LevelSlot = 4;
 
 				if (GameStat.mainQuest[0] == 3)
-					Process = 5;
+					LevelSlot = 5;
 
 				if (GameStat.mainQuest[0] == 30)
-					Process = 6;
+					LevelSlot = 6;
 
 				if (GameStat.mainQuest[0] == 4)
-					Process = 7;
+					LevelSlot = 7;
 
 				if (GameStat.mainQuest[0] == 40)
-					Process = 8;
+					LevelSlot = 8;
 
 				if (GameStat.mainQuest[0] == 5)
-					Process = 9;
+					LevelSlot = 9;
 
 				if (GameStat.mainQuest[0] == 50)
-					Process = 10;
+					LevelSlot = 10;
 
 				if (GameStat.mainQuest[0] == 101)
-					Process = 11;
+					LevelSlot = 11;
 
 				if (GameStat.mainQuest[0] == 102)
-					Process = 12;
+					LevelSlot = 12;
 
 				if (GameStat.mainQuest[0] == 103)
-					Process = 13;
+					LevelSlot = 13;
 
 				if (GameStat.mainQuest[0] == 104)
-					Process = 14;
+					LevelSlot = 14;
 
 				if (GameStat.mainQuest[0] == 105)
-					Process = 15;
+					LevelSlot = 15;
 
 				if (GameStat.mainQuest[0] == 107)
-					Process = 16;
+					LevelSlot = 16;
 
 				if (GameStat.mainQuest[0] == 106)
-					Process = 17;
+					LevelSlot = 17;
 
 				if (GameStat.mainQuest[0] == 1000)
-					Process = 18;
+					LevelSlot = 18;
 
 				if (GameStat.mainQuest[0] == 1001)
-					Process = 19;
+					LevelSlot = 19;
 
 				if (GameStat.mainQuest[0] == 108)
-					Process = 20;
+					LevelSlot = 20;
 
 				//Score update
-				if (Val.CurLvlScore > Val.LvlScore[Process]) {
-					Val.LvlScore[Process] = Val.CurLvlScore;
-					UnityEngine.PlayerPrefs.SetFloat("LvlScore_" + Process, Val.LvlScore[Process]);
+				if (Val.CurLvlScore > Val.LvlScore[LevelSlot]) {
+					Val.LvlScore[LevelSlot] = Val.CurLvlScore;
+					UnityEngine.PlayerPrefs.SetFloat("LvlScore_" + LevelSlot, Val.LvlScore[LevelSlot]);
 				}
 
 				// The first star is always given on the end screen, including on defeat. The
 				// second needs more than half of MaxStars and the third more than MaxStars.
 				// Example: with MaxStars 400, a score of 201 gives two stars and 401 gives three.
 				StarsPoints[0].SetActive(true);
-				if (Val.CurLvlScore > Stat.MaxStars[Process]/2)
+				if (Val.CurLvlScore > Stat.MaxStars[LevelSlot]/2)
 					StarsPoints[1].SetActive(true);
 				else
 					StarsPoints[1].SetActive(false);
 
-				if (Val.CurLvlScore > Stat.MaxStars[Process])
+				if (Val.CurLvlScore > Stat.MaxStars[LevelSlot])
 					StarsPoints[2].SetActive(true);
 				else
 					StarsPoints[2].SetActive(false);

@@ -58,7 +58,7 @@ public class Main_Interface : MonoBehaviour
     [System.NonSerialized]
     public static string LoadGame = string.Empty, Back = string.Empty, Pow1 = string.Empty, Pow1_p = string.Empty, Own = string.Empty, Se = string.Empty, RateT = string.Empty, HelpMess1 = string.Empty, Lv16 = string.Empty, Unicorn = string.Empty, Mode1 = string.Empty, Mode2 = string.Empty, Soon = string.Empty, LoadingT = string.Empty, Buy1000 = string.Empty, Buy2000 = string.Empty, Buy3000 = string.Empty, NBigger = string.Empty, EnC = string.Empty, ExitMess = string.Empty, ExitT = string.Empty;
     int escDelay;
-    int Process;
+    int LevelSlot;
     [System.NonSerialized]
     public static bool WinPhoneAdGo = false;
     public GameObject[] StarsGameObjects = new GameObject[20];
@@ -74,10 +74,10 @@ public class Main_Interface : MonoBehaviour
         GameStat.MenState = 0;
         Val.LoadGame();
         WinPhoneAdGo = false;
-        Process = Val.TotalLevels;
+        LevelSlot = Val.TotalLevels;
         // Slots run from TotalLevels down to 1; index 0 is never loaded. Scores are stored as
         // floats and truncated to int.
-        for (; Process != 0; Process--) Val.LvlScore[Process] = (int)PlayerPrefs.GetFloat("LvlScore_" + Process);
+        for (; LevelSlot != 0; LevelSlot--) Val.LvlScore[LevelSlot] = (int)PlayerPrefs.GetFloat("LvlScore_" + LevelSlot);
         RamR = GameObject.Find("RamR");
         PlatM = GameObject.Find("PlatM");
         Cristall = GameObject.Find("Cristall");
@@ -647,20 +647,20 @@ public class Main_Interface : MonoBehaviour
     /// </summary>
     public virtual void StarsInit()
     {
-        Process = Val.TotalLevels;
-        while (Process != 0)
+        LevelSlot = Val.TotalLevels;
+        while (LevelSlot != 0)
         {
-            if (Val.LvlScore[Process] > 0) if (StarsGameObjects[Process] != null) StarsGameObjects[Process].GetComponent<ThreeStars>().SetStars(1);
+            if (Val.LvlScore[LevelSlot] > 0) if (StarsGameObjects[LevelSlot] != null) StarsGameObjects[LevelSlot].GetComponent<ThreeStars>().SetStars(1);
             // Stat.MaxStars is indexed by the same slot as LvlScore.
-            if (Val.LvlScore[Process] > Stat.MaxStars[Process] / 2)
+            if (Val.LvlScore[LevelSlot] > Stat.MaxStars[LevelSlot] / 2)
             {
-                if (StarsGameObjects[Process] != null) StarsGameObjects[Process].GetComponent<ThreeStars>().SetStars(2);
+                if (StarsGameObjects[LevelSlot] != null) StarsGameObjects[LevelSlot].GetComponent<ThreeStars>().SetStars(2);
             }
-            if (Val.LvlScore[Process] > Stat.MaxStars[Process])
+            if (Val.LvlScore[LevelSlot] > Stat.MaxStars[LevelSlot])
             {
-                if (StarsGameObjects[Process] != null) StarsGameObjects[Process].GetComponent<ThreeStars>().SetStars(3);
+                if (StarsGameObjects[LevelSlot] != null) StarsGameObjects[LevelSlot].GetComponent<ThreeStars>().SetStars(3);
             }
-            Process--;
+            LevelSlot--;
         }
     }
     /// <summary>
@@ -670,22 +670,22 @@ public class Main_Interface : MonoBehaviour
     /// </summary>
     public virtual void AllStarsF(int Mode)
     {
-        Process = Val.TotalLevels;
+        LevelSlot = Val.TotalLevels;
         AllStars[Mode] = 0;
-        while (Process != 0)
+        while (LevelSlot != 0)
         {
 
             // The counting rule per mode: mode 1 clamps the start to 10 and counts slots 10 down
             // to 1; mode 2 clamps to 16 and stops after slot 12, so it sums slots 16..12; mode 3
             // starts at TotalLevels and stops after slot 17. Slots are added before the stop
             // checks, so each end slot is counted.
-            if (Mode == 2) if (Process > 16) Process = 16;
-            if (Mode == 1) if (Process > 10) Process = 10;
-            if (StarsGameObjects[Process] != null) AllStars[Mode] = AllStars[Mode] + StarsGameObjects[Process].GetComponent<ThreeStars>().GetStars();
-            if (Mode == 3) if (Process == 17) Process = 0;
-            if (Mode == 2) if (Process == 12) Process = 0;
-            if (Process != 0)
-                Process--;
+            if (Mode == 2) if (LevelSlot > 16) LevelSlot = 16;
+            if (Mode == 1) if (LevelSlot > 10) LevelSlot = 10;
+            if (StarsGameObjects[LevelSlot] != null) AllStars[Mode] = AllStars[Mode] + StarsGameObjects[LevelSlot].GetComponent<ThreeStars>().GetStars();
+            if (Mode == 3) if (LevelSlot == 17) LevelSlot = 0;
+            if (Mode == 2) if (LevelSlot == 12) LevelSlot = 0;
+            if (LevelSlot != 0)
+                LevelSlot--;
         }
     }
     /// <summary>
